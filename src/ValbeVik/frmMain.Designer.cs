@@ -1,0 +1,6 @@
+namespace ValbeVik
+{
+    public partial class frmMain
+    {
+    }
+}
