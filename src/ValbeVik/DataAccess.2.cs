@@ -11,7 +11,6 @@ using System.Linq;
 using System.Data.SQLite;
 using System.Windows;
 using System.Data.Odbc;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Collections;
 using iutility;
 using System.Xml.XPath;
@@ -58,6 +57,19 @@ namespace ValbeVik
                 return s[0];
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// The entries of one list in ComboLists.config in the configuration folder: each
+        /// &lt;add key value/&gt; under the element named listname, in file order.
+        /// </summary>
+        public static System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>> getComboLists(string listname)
+        {
+            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            doc.Load(iutility.GblVal.AppPath + "\\ComboLists.config");
+            return doc.GetElementsByTagName(listname).Cast<System.Xml.XmlNode>().SelectMany(l => l.ChildNodes.Cast<System.Xml.XmlNode>())
+                .Where(n => n.Name == "add")
+                .Select(n => new System.Collections.Generic.KeyValuePair<string, string>(n.Attributes["key"].Value, n.Attributes["value"].Value)).ToList();
         }
     }
     /// <summary>

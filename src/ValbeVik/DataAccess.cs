@@ -25,7 +25,7 @@ namespace ValbeVik
     /// m_dbConnection. A call made before connectToDatabase has succeeded uses whatever that field
     /// holds at that moment, which is null until the first successful connect.
     /// </summary>
-    public class DataAccess
+    public static partial class DataAccess
     {
         /// <summary>
         /// The shared connection. Only connectToDatabase assigns it, and TableExists reopens it

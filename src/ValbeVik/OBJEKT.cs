@@ -1,0 +1,9 @@
+namespace ValbeVik
+{
+    /// <summary>An object code and its description, as tobjekt holds them; one entry of the OBJEKT list.</summary>
+    public class OBJEKT
+    {
+        public string DisplayMember { get; set; }
+        public string ValueMember { get; set; }
+    }
+}
