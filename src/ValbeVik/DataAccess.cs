@@ -1020,7 +1020,8 @@ namespace ValbeVik
                         //if the telefield from texternal telereg exist in map, update it as well
                         if (dmMap.Keys.Contains(k) && IS_DWG_FROM_TELEREG())
                         {
-                            queries.Add("update tdrawingproperties set dwp_svalue ='" + SqlText(drawingdata.GetStrParam(k)) + "' where dwp_lkey = " + drawingpropkeys.GetStrParam(k) + ";");
+                            // For a mapped pair K → T, the row named T receives K's value.
+                            queries.Add("update tdrawingproperties set dwp_svalue ='" + SqlText(drawingdata.GetStrParam(k)) + "' where dwp_dwg_lkey = " + dwg_lkey.ToString() + " and dwp_sname ='" + SqlText(dmMap.GetStrParam(k)) + "';");
                         }
                     }
                     catch (System.Exception ex)
@@ -1147,7 +1148,7 @@ namespace ValbeVik
                 // History is kept only when a serial key is set. For cmbRIT, cmbDATUM and
                 // cmbPROJNR, rows whose name is the lower-case field name and whose value equals
                 // the current value are deleted for every user. The current user's values are then
-                // inserted under the control names.
+                // inserted under the same lower-case names, so the next save replaces them.
                 sql = "delete from tprojectdata where pro_sname ='cmbrit' and pro_svalue='" + SqlText(dm.GetStrParam("cmbRIT")) + "';";
                 queries.Add(sql);
                 sql = "delete from tprojectdata where pro_sname ='cmbdatum' and pro_svalue='" + SqlText(dm.GetStrParam("cmbDATUM")) + "'; ";
@@ -1166,7 +1167,7 @@ namespace ValbeVik
                         }
                         // Each history row carries the Windows user name from
                         // GblVal.getWindowsCurrentUserName.
-                        sql = "insert into tprojectdata (pro_username, pro_sname, pro_svalue) values('" + SqlText(GblVal.getWindowsCurrentUserName()) + "','" + SqlText(k) + "','" + SqlText(dm.GetStrParam(k)) + "')";
+                        sql = "insert into tprojectdata (pro_username, pro_sname, pro_svalue) values('" + SqlText(GblVal.getWindowsCurrentUserName()) + "','" + SqlText(k.ToLower()) + "','" + SqlText(dm.GetStrParam(k)) + "')";
                         queries.Add(sql);
                     }
                 }
@@ -1227,7 +1228,7 @@ namespace ValbeVik
                         {
                             continue;
                         }
-                        sql = "insert into tprojectdata (pro_username, pro_sname, pro_svalue) values('" + SqlText(GblVal.getWindowsCurrentUserName()) + "','" + SqlText(k) + "','" + SqlText(dm.GetStrParam(k)) + "')";
+                        sql = "insert into tprojectdata (pro_username, pro_sname, pro_svalue) values('" + SqlText(GblVal.getWindowsCurrentUserName()) + "','" + SqlText(k.ToLower()) + "','" + SqlText(dm.GetStrParam(k)) + "')";
                         command = new SQLiteCommand(sql, m_dbConnection);
                         command.ExecuteNonQuery();
                     }
@@ -1280,7 +1281,7 @@ namespace ValbeVik
                     {
                         // Unlike the other two writers, this one does not skip empty history
                         // values.
-                        sql = "insert into tprojectdata (pro_username, pro_sname, pro_svalue) values('" + SqlText(GblVal.getWindowsCurrentUserName()) + "','" + SqlText(k) + "','" + SqlText(dm.GetStrParam(k)) + "')";
+                        sql = "insert into tprojectdata (pro_username, pro_sname, pro_svalue) values('" + SqlText(GblVal.getWindowsCurrentUserName()) + "','" + SqlText(k.ToLower()) + "','" + SqlText(dm.GetStrParam(k)) + "')";
                         command = new SQLiteCommand(sql, m_dbConnection);
                         command.ExecuteNonQuery();
                     }

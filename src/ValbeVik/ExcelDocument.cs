@@ -42,7 +42,12 @@ namespace ValbeVik
             using (SpreadsheetDocument excelDoc = SpreadsheetDocument.Open(_filePath, true))
             {
                 // Together these flags make Excel recalculate every formula when the file is next
-                // opened, so formulas that depend on the written cell show current results.
+                // opened, so formulas that depend on the written cell show current results. A
+                // workbook without calculation properties gets them.
+                if (excelDoc.WorkbookPart.Workbook.CalculationProperties == null)
+                {
+                    excelDoc.WorkbookPart.Workbook.CalculationProperties = new CalculationProperties();
+                }
                 excelDoc.WorkbookPart.Workbook.CalculationProperties.ForceFullCalculation = true;
                 excelDoc.WorkbookPart.Workbook.CalculationProperties.FullCalculationOnLoad = true;
                 WorksheetPart worksheetPart = GetWorksheetPart(excelDoc, sheetName);
@@ -81,6 +86,10 @@ namespace ValbeVik
 
             using (SpreadsheetDocument excelDoc = SpreadsheetDocument.Open(_filePath, true))
             {
+                if (excelDoc.WorkbookPart.Workbook.CalculationProperties == null)
+                {
+                    excelDoc.WorkbookPart.Workbook.CalculationProperties = new CalculationProperties();
+                }
                 excelDoc.WorkbookPart.Workbook.CalculationProperties.ForceFullCalculation = true;
                 excelDoc.WorkbookPart.Workbook.CalculationProperties.FullCalculationOnLoad = true;
                 WorksheetPart worksheetPart = GetWorksheetPart(excelDoc, sheetName);

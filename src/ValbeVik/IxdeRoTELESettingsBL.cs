@@ -249,7 +249,9 @@ namespace ValbeVik
             DataMap newdata = new DataMap();
             foreach (string key in data.Keys)
             {
-                string nekey = Convert.ToString(key);
+                // saveCurrentSettings and DataAccess.BulkInsert store T_ keys as T-; they come
+                // back under their control names.
+                string nekey = Convert.ToString(key).Replace("T-", "T_");
                 if (nekey.StartsWith("TSysLT") && nekey.EndsWith("R"))
                 {
                     // Replace("R", ...) drops every capital R left after the prefix is cut. For

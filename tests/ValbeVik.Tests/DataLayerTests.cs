@@ -1,20 +1,296 @@
+using System;
+using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Control = System.Windows.Forms.Control;
+using CadHost;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
 using iutility;
-using ValbeVik;
 using Xunit;
 
 namespace ValbeVik.Tests
 {
-    public class DataLayerTests
+    // DataAccess, IxdeRoTELESettingsBL, GblVal and the CAD stand-in hold static state, so every
+    // data-layer test lives in this one class, which xunit runs one test at a time.
+    public class DataLayerTests : IDisposable
     {
-        [Fact]
-        public void ProjectDatabaseHoldsAWrittenDrawing()
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "vvtest-" + Path.GetRandomFileName());
+
+        public DataLayerTests()
         {
-            string db = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sqlite");
+            Directory.CreateDirectory(dir);
+            iutility.GblVal.AppPath = dir;
+            Host.StatePath = Path.Combine(dir, "cadhost.state");
+            Host.LogPath = Path.Combine(dir, "cadhost.log");
+            // As after the session's first missing-database warning: later misses show no box.
+            GblVal.displaycount = 1;
+            GblVal.ParentModuleName = "acad";
+            GblVal.ixderotelesettingsfilename = Path.Combine(dir, GblVal.eldirektfilename + ".sqlite");
+        }
+
+        public void Dispose()
+        {
+            GblVal.IxdeRoReg.SerialKey = null;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        // A new project as frmMain makes it: file, connection, schema, current path.
+        private string NewProject()
+        {
+            string db = Path.Combine(dir, "Projekt.sqlite");
             DataAccess.createNewDatabase(db);
             DataAccess.connectToDatabase(db);
             DataAccess.createTable();
-            Assert.True(File.Exists(db));
+            GblVal.CurrentProjectPath = db;
+            return db;
+        }
+
+        private string Drawing(string name)
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(dir, "ritningar")).FullName;
+            return Path.Combine(folder, name);
+        }
+
+        private static DataMap Map(params string[] pairs)
+        {
+            DataMap map = new DataMap();
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                map[pairs[i]] = pairs[i + 1];
+            }
+            return map;
+        }
+
+        private static GroupBox Group(params Control[] controls)
+        {
+            GroupBox box = new GroupBox();
+            box.Controls.AddRange(controls);
+            return box;
+        }
+
+        [Fact]
+        public void DrawingWrittenToNewProjectIsListedAndReadBack()
+        {
+            NewProject();
+            string dwg = Drawing("A-01.dwg");
+            DataAccess.updateDrawingData(Map("BLANKETTYP", "A3 PLAN", "INNH1", "Kontor", "DATUM", "2024-05-01", "RevDate", "2024-06-01", "REVD", "x", "RUM", "101"), dwg);
+            // A second write of the same file updates its row instead of adding one.
+            DataAccess.updateDrawingData(Map("BLANKETTYP", "A3 PLAN", "INNH1", "Lager", "DATUM", "2024-05-01", "RevDate", "2024-06-01", "RUM", "102"), dwg);
+            int key = DataAccess.getDrawinglkey(dwg);
+
+            GblVal.MainFormControls = new Form().Controls;
+            DataRow row = DataAccess.GetDrawingList().Rows.Cast<DataRow>().Single();
+            Assert.Equal(key, Convert.ToInt32(row["dwg_lkey"]));
+            Assert.Equal("A-01", row["DrawingName"]);
+            Assert.Equal("A3", row["BLANKETTYP"]);
+            Assert.Equal("Lager", row["INNH1"]);
+            Assert.Equal("2024-05-01", row["Date"]);
+            Assert.Equal("102", row["RUM"]);
+            Assert.Equal("ritningar\\", row["dwg_RSearchPath"]);
+
+            DataMap data = DataAccess.getDrawingData(key);
+            Assert.Equal("Lager", data.GetStrParam("INNH1"));
+            Assert.Equal("2024-06-01", data.GetStrParam("RevDate"));
+            Assert.Equal("102", data.GetStrParam("RUM"));
+            Assert.DoesNotContain("REVD", data.Keys);
+        }
+
+        [Fact]
+        public void ProjectPropertiesFromFormControlsAreSavedWithOneHistoryRowPerValue()
+        {
+            NewProject();
+            GblVal.IxdeRoReg.SerialKey = "registrerad";
+            GroupBox projectdata = Group(new TextBox { Name = "PROJECT_NAME", Text = "Kv. Eken" }, new ComboBox { Name = "cmbPROJNR", Text = "P-100" });
+            GroupBox standards = Group(new ComboBox { Name = "cmbRIT", Text = "AB" }, new ComboBox { Name = "cmbDATUM", Text = "2024-05-01" });
+            GroupBox logodata = Group(new CheckBox { Name = "chkLogo", Checked = true });
+
+            DataAccess.updateDrawingDataMSql(DataAccess.getSQLupdateProjectProperties(projectdata, standards, null, logodata));
+            DataAccess.updateDrawingDataMSql(DataAccess.getSQLupdateProjectProperties(projectdata, standards, null, logodata));
+
+            DataMap project = DataAccess.getProjectData();
+            Assert.Equal("Kv. Eken", project.GetStrParam("PROJECT_NAME"));
+            Assert.Equal("P-100", project.GetStrParam("cmbPROJNR"));
+            Assert.Equal("AB", project.GetStrParam("cmbRIT"));
+            Assert.Equal("True", project.GetStrParam("chkLogo"));
+            DataRow[] history = DataAccess.getProjectDataCurrentUser().Rows.Cast<DataRow>().ToArray();
+            Assert.Single(history, r => r["pro_sname"].ToString().ToLower() == "cmbrit" && r["pro_svalue"].ToString() == "AB");
+            Assert.Equal(3, history.Length);
+        }
+
+        [Fact]
+        public void SettingsFileIsSeededAndSavedValuesReachTheCadProgram()
+        {
+            IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
+            DataMap settings = IxdeRoTELESettingsBL.getCurrentSettings();
+            Assert.Equal("Texthöjd 2,5 mm", settings.GetStrParam("TTEXTHOJD"));
+            Assert.Equal("Continuous", settings.GetStrParam("TSysLTR6411"));
+
+            settings["TLTSCALEFACTOR"] = "2";
+            settings["TTEXTHOJD"] = "Texthöjd 3,5 mm";
+            settings["TCOLTXT"] = "5";
+            settings["TLayCol6411"] = "3";
+            settings["TKOPPLA"] = "true";
+            GblVal.ThreadCompleted = false;
+            IxdeRoTELESettingsBL.saveCurrentSettings(settings);
+
+            Assert.Equal("7", DLLWraper.GetSystemVariable("TEXTSIZE"));
+            Assert.Equal("Texthöjd 3,5 mm", DLLWraper.GetEnvironment("TTEXTHOJD"));
+            Assert.Equal("5", DLLWraper.GetEnvironment("TCOLTXT"));
+            Assert.Equal("Continuous", DLLWraper.GetEnvironment("TSysLT6411R"));
+            DataMap saved = IxdeRoTELESettingsBL.getCurrentSettings();
+            Assert.Equal("5", saved.GetStrParam("TCOLTXT"));
+            // With TKOPPLA the detail layer colour follows the layer colour.
+            Assert.Equal("3", saved.GetStrParam("TLayColD6411"));
+            Assert.True(GblVal.ThreadCompleted);
+        }
+
+        [Fact]
+        public void ExportedLayerSettingsComeBackUnderTheirControlNames()
+        {
+            string layer = Path.Combine(dir, "Export.layer");
+            DataAccess.BulkInsert(Map("T_62001", "Röd", "TSysLTR6411", "Dashed"), new FileInfo(layer), true);
+
+            IxdeRoTELESettingsBL.connectToDatabase(layer);
+            DataMap settings = IxdeRoTELESettingsBL.getCurrentSettings();
+
+            Assert.Equal("Röd", settings.GetStrParam("T_62001"));
+            Assert.DoesNotContain("T-62001", settings.Keys);
+            Assert.Equal("Dashed", settings.GetStrParam("TSysLTR6411"));
+        }
+
+        [Fact]
+        public void ColumnLayoutsAndFiltersAreSavedReadAndDeletedInTheSettingsFile()
+        {
+            IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
+            FileInfo set = new FileInfo(GblVal.ixderotelesettingsfilename);
+
+            IxdeRoTELESettingsBL.BulkInsert("Kv. Eken", Map("INNH1", "True", "RUM", "False"), set, "Min vy");
+            Assert.Equal("False", IxdeRoTELESettingsBL.ReadColumnDisplay("Kv. Eken", set, "Min vy").GetStrParam("RUM"));
+            Assert.Equal(new[] { "Min vy" }, IxdeRoTELESettingsBL.ReadColumnSaveNames("Kv. Eken", set, "tcolumndisplay"));
+            Assert.Empty(IxdeRoTELESettingsBL.ReadColumnSaveNames("Kv. Björken", set, "tcolumndisplay"));
+            IxdeRoTELESettingsBL.DeleteColumnSetting("Kv. Eken", "tcolumndisplay", "Min vy", set);
+            Assert.Null(IxdeRoTELESettingsBL.ReadColumnDisplay("Kv. Eken", set, "Min vy"));
+
+            // Filters are shared by all projects.
+            IxdeRoTELESettingsBL.BulkInsertFilter("Kv. Eken", Map("INNH1", "Kontor"), set, "Kontor");
+            Assert.Equal("Kontor", IxdeRoTELESettingsBL.ReadFilterSettings("Kv. Björken", set, "Kontor").GetStrParam("INNH1"));
+            Assert.Equal(new[] { "Kontor" }, IxdeRoTELESettingsBL.ReadFilterSaveNames("Kv. Björken", set, "tfiltersettings"));
+            IxdeRoTELESettingsBL.DeleteFilterSetting("Kv. Eken", "tfiltersettings", "Kontor", set);
+            Assert.Null(IxdeRoTELESettingsBL.ReadFilterSettings("Kv. Eken", set, "Kontor"));
+        }
+
+        [Fact]
+        public void WorkListsAreSavedShownAndDeletedInTheProjectFile()
+        {
+            FileInfo project = new FileInfo(NewProject());
+
+            IxdeRoTELESettingsBL.BulkInsertWorkSet("Kv. Eken", Map("a", "1", "b", "2"), project, "Etapp 1");
+            Assert.Equal(new[] { "Etapp 1" }, IxdeRoTELESettingsBL.ReadWorkSetSaveNames("Kv. Eken", project, "tworksetdef"));
+            Assert.Equal(new[] { "1", "2" }, IxdeRoTELESettingsBL.ShowDwgFromWorkSet("Kv. Eken", project, "Etapp 1"));
+            Assert.Equal(new[] { "Etapp 1" }, IxdeRoTELESettingsBL.ReadActiveWorkSetSaveName("Kv. Eken", project, "tworksetdef"));
+
+            IxdeRoTELESettingsBL.DeleteWorkSet("Kv. Eken", project, "Etapp 1");
+            Assert.Empty(IxdeRoTELESettingsBL.ReadWorkSetSaveNames("Kv. Eken", project, "tworksetdef"));
+            Assert.Empty(IxdeRoTELESettingsBL.ShowDwgFromWorkSet("Kv. Eken", project, "Etapp 1"));
+        }
+
+        [Fact]
+        public void PlotAndPlotSelectionSettingsAreSavedOpenedListedAndDeleted()
+        {
+            IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
+            string project = NewProject();
+
+            IxdeRoTELESettingsBL.SavePlotSettings(Map("device", "DWG To PDF.pc3", "paper", "ISO A3"), "PDF A3");
+            Assert.Equal("ISO A3", IxdeRoTELESettingsBL.OpenPlotSettings("PDF A3").GetStrParam("paper"));
+            Assert.Equal(new[] { "PDF A3" }, IxdeRoTELESettingsBL.PlotReadColumnSaveNames("tplotsettings"));
+            IxdeRoTELESettingsBL.DeletePlotSettings("tplotsettings", "PDF A3");
+            Assert.Null(IxdeRoTELESettingsBL.OpenPlotSettings("PDF A3"));
+            Assert.Empty(IxdeRoTELESettingsBL.PlotReadColumnSaveNames("tplotsettings"));
+
+            IxdeRoTELESettingsBL.SavePlotSelectionSettings(Map("1", "1", "2", "0"), "Urval", project);
+            DataMap selection = IxdeRoTELESettingsBL.OpenPlotSelectionSettings("Urval", project);
+            Assert.Equal("1", selection.GetStrParam("1"));
+            Assert.Equal("0", selection.GetStrParam("2"));
+            Assert.Equal(new[] { "Urval" }, IxdeRoTELESettingsBL.PlotSelectionReadColumnSaveNames("tplotselectionsettings", project));
+            IxdeRoTELESettingsBL.DeletePlotSelectionSettings("tplotselectionsettings", "Urval", project);
+            Assert.Null(IxdeRoTELESettingsBL.OpenPlotSelectionSettings("Urval", project));
+        }
+
+        [Fact]
+        public void TitleBlockFieldsAreWrittenToAndReadFromTheStartSheet()
+        {
+            string xlsx = Path.Combine(dir, "Blankett.xlsx");
+            using (SpreadsheetDocument doc = SpreadsheetDocument.Create(xlsx, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                WorkbookPart book = doc.AddWorkbookPart();
+                book.Workbook = new Workbook();
+                WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
+                sheet.Worksheet = new Worksheet(new SheetData());
+                book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "Startsida" }));
+            }
+
+            ExcelDataBL.UpdateExcelData(xlsx, Map("BLANKETTYP", "KABELLISTA A3", "RIT", "AB", "INNH1", "Plan 1"));
+
+            MethodInfo read = typeof(ExcelDataBL).GetMethod("ReadExcelData", BindingFlags.Static | BindingFlags.NonPublic);
+            DataMap data = (DataMap)read.Invoke(null, new object[] { xlsx, new DataMap() });
+            Assert.Equal("KABELLISTA", data.GetStrParam("BLANKETTYP"));
+            Assert.Equal("AB", data.GetStrParam("RIT"));
+            Assert.Equal("Plan 1", data.GetStrParam("INNH1"));
+            Assert.Equal(string.Empty, data.GetStrParam("INNH2"));
+            Assert.Equal(27, data.Count);
+        }
+
+        [Fact]
+        public void DrawingTitleBlockIsUpdatedAndAMissingDrawingReportsAnOpenError()
+        {
+            string dwg = Drawing("B-01.dwg");
+            File.WriteAllLines(dwg, new[] { "AC1027", "LAYER\tTELE-RAM", "RIT=", "DATUM=2020-01-01" });
+
+            DataMap written = DLLWraper.UpdateDrawing(dwg, Map("RIT", "AB", "OKAND", "x"), iutility.CADBL.OpenMode.Write);
+            Assert.Equal("AB", written.GetStrParam("RIT"));
+            Assert.Equal("2020-01-01", written.GetStrParam("DATUM"));
+            Assert.DoesNotContain("OKAND", written.Keys);
+            Assert.Equal("AB", DLLWraper.ImportDrawing(dwg, new DataMap(), iutility.CADBL.OpenMode.Read).GetStrParam("RIT"));
+
+            DataMap request = Map("RIT", "AB");
+            Assert.Equal(0, DLLWraper.UpdateDrawing(Drawing("saknas.dwg"), request, iutility.CADBL.OpenMode.Write).Count);
+            Assert.NotEmpty(request.GetStrParam("openerror"));
+        }
+
+        [Fact]
+        public void MissingDatabaseKeepsTheOpenProjectAndUnknownDrawingHasKeyZero()
+        {
+            string project = NewProject();
+            string missing = Path.Combine(dir, "saknas.sqlite");
+
+            Assert.False(DataAccess.validateDBFileExists(missing));
+            DataAccess.connectToDatabase(missing);
+            Assert.False(File.Exists(missing));
+            // The shared connection still serves the project opened before.
+            Assert.True(DataAccess.TableExists("tdrawinglist"));
+            Assert.Null(DataAccess.GetDrawingList(missing));
+            Assert.Equal(0, DataAccess.getDrawinglkey(Drawing("okand.dwg")));
+        }
+
+        [Fact]
+        public void TeleregBatchWithAFieldWithoutPropertyRowStillLands()
+        {
+            NewProject();
+            string dwg = Drawing("T-01.dwg");
+            DataAccess.updateDrawingData(Map("DWG_FROM_TELEREG", "yes", "RIT", "AB", "INNH1", "Kontor"), dwg);
+            int key = DataAccess.getDrawinglkey(dwg);
+
+            // ANM1 is a mapped field this drawing has no row for.
+            var queries = DataAccess.updateDrawingDataOneSql(Map("RIT", "CD", "ANM1", "ny", "INNH1", "Lager"), key);
+            Assert.DoesNotContain(queries, q => q.Replace(" ", "").Contains("dwp_lkey=;"));
+            DataAccess.updateDrawingDataMSql(queries);
+
+            DataMap data = DataAccess.getDrawingData(key);
+            Assert.Equal("CD", data.GetStrParam("RIT"));
+            Assert.Equal("Lager", data.GetStrParam("INNH1"));
         }
     }
 }
