@@ -21,6 +21,7 @@ namespace CadHost
         public static readonly string Folder = Path.GetDirectoryName(typeof(Host).Assembly.Location);
         public static string StatePath = Path.Combine(Folder, "cadhost.state");
         public static string LogPath = Path.Combine(Folder, "cadhost.log");
+        internal static readonly Encoding Text = new UTF8Encoding(false);
 
         /// <summary>The document that openDrawing opened last, or null.</summary>
         public static string OpenDocument;
@@ -43,7 +44,7 @@ namespace CadHost
 
         private static void Save(List<string[]> entries)
         {
-            File.WriteAllLines(StatePath, entries.Select(p => string.Join("\t", p)), Encoding.UTF8);
+            File.WriteAllLines(StatePath, entries.Select(p => string.Join("\t", p)), Text);
         }
 
         public static string Get(string kind, string name)
@@ -80,7 +81,7 @@ namespace CadHost
 
         public static void Log(string line)
         {
-            File.AppendAllText(LogPath, line + Environment.NewLine, Encoding.UTF8);
+            File.AppendAllText(LogPath, line + Environment.NewLine, Text);
         }
 
         public static void WriteMessage(string message)
@@ -166,7 +167,7 @@ namespace CadHost
             var lines = new List<string> { Version };
             lines.AddRange(Layers.Select(l => "LAYER\t" + l));
             lines.AddRange(Attributes.Select(a => a.Key + "=" + a.Value));
-            File.WriteAllLines(Path, lines, Encoding.UTF8);
+            File.WriteAllLines(Path, lines, Host.Text);
         }
     }
 }
