@@ -27,7 +27,7 @@ namespace iutility.CADBL
         /// <summary>A drawing on the earlier form templates.</summary>
         TELEREG = 2,
         TidigareBlankett = TELEREG,
-        /// <summary>A drawing on one of the user's own form templates.</summary>
-        EGENBLANKETTDWG = 3
+        /// <summary>An own form template on the earlier standard, as frmAddBlanket names it.</summary>
+        EGENBLANKETTDWG = TELEREG
     }
 }
