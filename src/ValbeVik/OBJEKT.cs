@@ -5,5 +5,8 @@ namespace ValbeVik
     {
         public string DisplayMember { get; set; }
         public string ValueMember { get; set; }
+        public string HiddenDisplayMember { get; set; }
+        /// <summary>"new" for the current standard, "old" for the earlier one.</summary>
+        public string Standard { get; set; }
     }
 }
