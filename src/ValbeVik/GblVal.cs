@@ -47,7 +47,7 @@ namespace ValbeVik
         public static string version;
         public static string brand;
         public static string klass;
-        public static DateTime ExpiryDate;
+        public static string ExpiryDate;
         public static DataMap CurrentProperties = new DataMap();
         public static DataMap IxdeRoTELEDataMap = new DataMap();
         public static DataMap GridHeaderWidths;

@@ -419,7 +419,7 @@ namespace ValbeVik
                             // value of "TLayCol6411".
                             if (nsname.Contains("LayColD"))
                             {
-                                if (cdataMap["TKOPPLA"].ToString().ToLower() == "true")
+                                if (Convert.ToString(cdataMap["TKOPPLA"]).ToLower() == "true")
                                 {
                                     nvalue = (string)cdataMap[nsname.Replace("LayColD", "LayCol")];
                                 }

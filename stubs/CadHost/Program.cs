@@ -8,6 +8,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 
 namespace CadHost
 {
@@ -55,6 +56,12 @@ namespace CadHost
                 .Select((p, i) => Convert.ChangeType(args[i + 1], p.ParameterType)).ToArray();
             object result = method.Invoke(null, values);
             Console.WriteLine(args[0] + " returned " + (result ?? "nothing"));
+            // A window the command left open runs until the user closes it, as in the host.
+            Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible);
+            if (open != null)
+            {
+                Application.Run(open);
+            }
             return result is int code ? code : 0;
         }
     }
