@@ -2,7 +2,6 @@
  * Extension helpers for Windows Forms forms and wizard pages: one raises a form to the front, and
  * the other two write text to the debug output.
  */
-using General;
 using System.Diagnostics;
 
 namespace FileRenameWizard

@@ -65,6 +65,7 @@ namespace IxdeRoBRANDManual
                 {
                     System.Windows.MessageBox.Show(fi3.FullName + " fil är raderad.");
                     Application.Current.Shutdown(-1);
+                    return;
                 }
                 FileInfo fi4 = new FileInfo(GblVal.AppPath + "\\" + UIClass.brandexefilename + ".in");
 
@@ -72,6 +73,7 @@ namespace IxdeRoBRANDManual
                 {
                     System.Windows.MessageBox.Show(fi4.FullName + " fil är raderad.");
                     Application.Current.Shutdown(-1);
+                    return;
                 }
                 if(cadtype=="BCAD" || cadtype == "ICAD")
                 { 
@@ -79,6 +81,7 @@ namespace IxdeRoBRANDManual
                      { 
                         System.Windows.MessageBox.Show("ictl.dll kunde inte laddas.");
                         Application.Current.Shutdown(-1);    
+                        return;
                      }
                 }
                 if(cadtype=="ACAD" )
@@ -87,6 +90,7 @@ namespace IxdeRoBRANDManual
                     { 
                         System.Windows.MessageBox.Show("acdbbrand.dll kunde inte laddas.");
                         Application.Current.Shutdown(-1);
+                        return;
                     }
                 }
                 frmManual win = new frmManual();

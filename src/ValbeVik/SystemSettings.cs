@@ -5,7 +5,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using IxdeRoTELEPluginCS;
 using MyNamespace;
 
 namespace ValbeVik

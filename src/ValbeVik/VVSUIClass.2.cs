@@ -1,4 +1,3 @@
-using Ookii.Dialogs.WinForms;
 using System;
 using Microsoft.Win32;
 using System.IO;
@@ -7,7 +6,6 @@ using System.Reflection;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Linq;
-using IxdeRoTELE.Registry;
 using iutility;
 using System.Configuration;
 using IxdeRoTELE;

@@ -10,13 +10,9 @@
  * load back by field position, and AddSearchPathInCurrentUser rewrites each host profile's path
  * lists so the add-in folder comes first.
  */
-using IxdeRo;
-using CADhelper;
-using DecryptApp;
 using iutility;
 using Microsoft.CSharp;
 using Microsoft.Win32;
-using Ookii.Dialogs.WinForms;
 using SecureApp;
 using System;
 using System.CodeDom.Compiler;
@@ -36,8 +32,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using System.Xml;
-using VVSWPF;
-using tiutility;
 using IxdeRoTELEFormatizze;
 using System.Xml.XPath;
 

@@ -29,14 +29,12 @@ using IxdeRoTELE;
 using IxdeRoTELEFormatizze;
 using System.IO.Compression;
 using System.Linq.Expressions;
-using Ookii.Dialogs.WinForms;
 using System.Security.Cryptography;
 using System.Net.NetworkInformation;
 using System.Globalization;
 using System.Security.Principal;
 using System.Windows.Media.Animation;
 using System.Resources;
-using IxdeRoTELEWizard;
 
 namespace ValbeVik
 {
@@ -502,6 +500,8 @@ namespace ValbeVik
             }
             finally
             {
+                // An exception above must not leave the splash open either.
+                GblVal.SliderCompleted = true;
                 //Unhook the Application.ThreadException
                 Application.ThreadException -= new ThreadExceptionEventHandler(ThreadExceptionHandler);
                 AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(DomainExceptionHandler);

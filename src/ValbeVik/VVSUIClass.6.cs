@@ -12,8 +12,6 @@ using System.Collections.Generic;
 using Microsoft.VisualBasic.Devices;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
-using Ookii.Dialogs.WinForms;
 using LTCFORM;
 using System.Globalization;
 

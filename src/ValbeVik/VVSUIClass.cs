@@ -26,10 +26,6 @@ namespace ValbeVik
     public partial class VVSUIClass
     {
         static string abc;
-        static System.Collections.Generic.List<string> files2check;
-        static System.Collections.Generic.List<string> files2check_acad_ixdero;
-        static System.Collections.Generic.List<string> files2check_bcad_ixdero;
-        static System.Collections.Generic.List<string> files2check_icad_ixdero;
 
         [System.Runtime.InteropServices.DllImport("gdi32.dll")]
         static extern int GetDeviceCaps(IntPtr hdc, int nIndex);
@@ -193,7 +189,9 @@ namespace ValbeVik
                 iutility.GblVal.ParentModuleName = GblVal.ParentModuleName;
                 TSWizardDemo.DemoWizard dw = new TSWizardDemo.DemoWizard();
                 dw.PointercreateNewDatabase = new TSWizardDemo.createNewDatabase(DataAccess.createNewDatabase);
-                dw.PointerconnectToDatabase = new TSWizardDemo.connectToDatabase(DataAccess.connectToDatabase);
+                // The import takes the drawings' relative paths from the current project, so the
+                // database the wizard connects to becomes the current project.
+                dw.PointerconnectToDatabase = new TSWizardDemo.connectToDatabase(db => { GblVal.CurrentProjectPath = db; DataAccess.connectToDatabase(db); });
                 dw.PointercreateTable = new TSWizardDemo.createTable(DataAccess.createTable);
                 dw.PointerImportTeleregDrawings = new TSWizardDemo.ImportTeleregDrawings(DataAccess.ImportTeleregDrawings);
                 dw.Show();

@@ -20,8 +20,8 @@ using System.Xml.Serialization;
 using TelneTor.MacroForensics.Reader;
 using System.IO.Packaging;
 using Microsoft.VisualBasic;
-using Microsoft.Win32;
 using iutility;
+using CADBL = iutility.CADBL;
 
 namespace ValbeVik
 {
@@ -1345,14 +1345,15 @@ namespace ValbeVik
                             }
                         }
                     }
+                }
 
-                    // The memory stream is rewound and copied with the Stream overload, which
-                    // always uses a full 4096-byte buffer.
-                    using (FileStream fileStream = new FileStream(zipFilename, FileMode.Create, FileAccess.Write))
-                    {
-                        memoryStream.Position = 0;
-                        CopyStream(memoryStream, fileStream);
-                    }
+                // Closing the package above writes the zip's central directory, so the memory
+                // stream is complete only now. It is rewound and copied with the Stream overload,
+                // which always uses a full 4096-byte buffer.
+                using (FileStream fileStream = new FileStream(zipFilename, FileMode.Create, FileAccess.Write))
+                {
+                    memoryStream.Position = 0;
+                    CopyStream(memoryStream, fileStream);
                 }
             }
         }

@@ -57,7 +57,7 @@ namespace ValbeVik
             of.maxFileTitle = of.fileTitle.Length;
             of.initialDir = iutility.GblVal.AppPath;
             of.title = "Importera " + GblVal.productcaption + " Inställningar";
-            of.defExt = "sqlite";
+            of.defExt = "layer";
 
             if (LibWrap.GetOpenFileName(of))
             {
@@ -169,7 +169,7 @@ namespace ValbeVik
             of.maxFileTitle = of.fileTitle.Length;
             of.initialDir = @"C:\";
             of.title = "Exportera "+ GblVal.productcaption +" Inställningar" ;
-            of.defExt = "sqlite";
+            of.defExt = "layer";
 
             // if the Save File has been successful proceed with the saving process
             if (LibWrap.GetSaveFileName(of))

@@ -17,24 +17,11 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using xl = Microsoft.Office.Interop.Excel;
 using System.Linq.Expressions;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-using Nyttbrev;
-using IxdeRoTELEFormatizze;
-using IxdeRoTELEWizard;
-using LagerMapp;
-using Ipix;
-using XML2XMLConverter;
-using uic;
-using tiutility;
-using IxdeRoBatchPlot;
 using Microsoft.VisualBasic;
-using tiutility.Models;
-using ValbeVik.Services;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
 namespace ValbeVik
 {
@@ -277,33 +264,16 @@ namespace ValbeVik
                 {
                     DataRow[] rows = new DataRow[0];
 
-                    string columnName = filtercolumnlist.Text;
-
-                    // Turns header text into the underlying column name for columns whose header
-                    // differs from their name. Any other header text is used as the column name
-                    // directly.
-                    Hashtable searchcolumn = new Hashtable();
-                    searchcolumn["Sökväg"] = "SearchPath";
-                    searchcolumn["FilNamn"] = "FileName";
-                    searchcolumn["Datum"] = "Date";
-                    searchcolumn["Ritningsnamn"] = "DrawingName";
-                    searchcolumn["Skapad den"] = "CreationDate";
-                    searchcolumn["Revideringsdatum"] = "RevDate";
-                    searchcolumn["Projektnummer"] = "PROJNR";
-                    searchcolumn["Ritad/Konstruerad av"] = "RIT";
-
-                    if (searchcolumn.ContainsKey(columnName))
-                    {
-                        columnName = (string)searchcolumn[columnName];
-                    }
+                    // The chosen FilterColumn carries the DataTable column name as its value.
+                    string columnName = Convert.ToString(filtercolumnlist.SelectedValue);
                      // CreationDate holds DateTime values, so they are formatted as yyyy-MM-dd
                      // before matching. For example, a search for 2020-05* is matched against text
                      // such as 2020-05-14.
                      if (!columnName.ToLower().Contains("creationdate"))
                     {
-                        // All other columns are read as strings and compared in lower case with
-                        // IsLike against the lower-cased pattern.
-                        rows = dt.AsEnumerable().Where(frow => frow.Field<string>(columnName).ToLower().IsLike(cSearchPattern.ToLower())).ToArray();
+                        // All other columns are read as strings (an empty cell as "") and compared
+                        // in lower case with IsLike against the lower-cased pattern.
+                        rows = dt.AsEnumerable().Where(frow => Convert.ToString(frow[columnName]).ToLower().IsLike(cSearchPattern.ToLower())).ToArray();
                     }
                     else
                     {
@@ -776,6 +746,62 @@ namespace ValbeVik
             this.Cursor = Cursors.Arrow;
         }
         /// <summary>
+        /// The four disciplines with ten system tabs (Tele 641, Data 643, Säkerhet 644, Brand
+        /// 646) follow btnMon_Click's steps, but show the system tabs again instead of hiding
+        /// them and fill their own layer-name panel on the first page.
+        /// </summary>
+        private void btnTele_Click(object sender, EventArgs e)
+        {
+            ShowDiscipline(btnTele, 3, tele1);
+        }
+
+        private void btnData_Click(object sender, EventArgs e)
+        {
+            ShowDiscipline(btnData, 1, lData1);
+        }
+
+        private void btnSakerhet_Click(object sender, EventArgs e)
+        {
+            ShowDiscipline(btnSakerhet, 2, sakerhet1);
+        }
+
+        private void btnBrand_Click(object sender, EventArgs e)
+        {
+            ShowDiscipline(btnBrand, 0, brand1);
+        }
+
+        private void ShowDiscipline(Button button, int panel, UserControl panelControl)
+        {
+            this.Cursor = Cursors.WaitCursor;
+            activesystemkey = button.Name;
+            SaveValues(klasstabControl.SelectedIndex);
+            ShowTabs();
+            setvisible(panel);
+            vvsklass = button.Text;
+            lastklass = button.Text;
+            klasstabControl.SelectedIndex = 0;
+            manual = true;
+            klasstabControl_SelectedIndexChanged(null, null);
+            manual = false;
+
+            iutility.DataConverter.DataMapToCtls(GblVal.CurrentProperties, panelControl.Controls[0].Controls);
+            this.Cursor = Cursors.Arrow;
+        }
+
+        /// <summary>
+        /// Shows on the first discipline page only the panel of the chosen discipline, in the order
+        /// the settings code lists them: 0 brand1, 1 lData1, 2 sakerhet1, 3 tele1, 4 monter1,
+        /// 5 fSchema1, 6 kraft1.
+        /// </summary>
+        private void setvisible(int panel)
+        {
+            Control[] panels = { brand1, lData1, sakerhet1, tele1, monter1, fSchema1, kraft1 };
+            for (int i = 0; i < panels.Length; i++)
+            {
+                panels[i].Visible = (i == panel);
+            }
+        }
+        /// <summary>
         /// Renames the first page and, only when all 11 pages are present, stores pages 1 to 10 in
         /// klasstabs and removes them. Each RemoveAt(1) moves the next page down to index 1, so ten
         /// calls leave only the first page. A second call only renames the first page.
@@ -877,16 +903,18 @@ namespace ValbeVik
         }
         private void savedrawinglistcolumnwidths()
         {
-            // With an empty grid the saved widths are kept. Otherwise the map is replaced by the
-            // current width of every column, keyed by header text, the same key that
-            // UpdateDrawingList uses to restore them.
+            // With an empty grid the saved widths are kept. Otherwise the maps are replaced by the
+            // current width and visibility of every column, keyed by header text, the same key
+            // that UpdateDrawingList uses to restore them.
             if (DrawingList.Rows.Count != 0)
             {
                 GblVal.GridHeaderWidths = new iutility.DataMap();
+                GblVal.GridVisibleHeaders = new iutility.DataMap();
 
                 for (int i = 0; i < DrawingList.Columns.Count; i++)
                 {
                     GblVal.GridHeaderWidths.SetParam(DrawingList.Columns[i].HeaderText, DrawingList.Columns[i].Width);
+                    GblVal.GridVisibleHeaders.SetParam(DrawingList.Columns[i].HeaderText, DrawingList.Columns[i].Visible);
                 }
             }
         }

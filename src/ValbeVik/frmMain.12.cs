@@ -20,9 +20,9 @@ using System.IO;
 
 using iutility;
 
-using Microsoft.Office.Interop.Excel;
 using Microsoft.VisualBasic.FileIO;
 using Ookii.Dialogs.WinForms;
+using CADBL = iutility.CADBL;
 
 namespace ValbeVik
 {
@@ -104,9 +104,6 @@ namespace ValbeVik
                         // base is C:\Proj\ and the target is, for example, C:\Proj\Ny\A1.dwg.
                         dm.SetParam("FilNamn", GblVal.GetRelativePath(new FileInfo(GblVal.CurrentProjectPath).Directory.FullName + "\\", fi.FullName));
                         iutility.GblVal.CloseNewDrawing = true;
-                        // Copies whatever the map holds under RevDate into REVD before the map is
-                        // passed to the drawing update.
-                        dm["REVD"] = dm["RevDate"];
                         // The extension test is case-insensitive because of ToLower, so A1.DWG is
                         // updated too. Any other file type is relinked but not opened.
                         if (fi.FullName.ToLower().EndsWith(".dwg"))
@@ -198,9 +195,6 @@ namespace ValbeVik
                         var dm = new DataMap();
                         dm.SetParam("FilNamn", GblVal.GetRelativePath(new FileInfo(GblVal.CurrentProjectPath).Directory.FullName + "\\", fi.FullName));
                         iutility.GblVal.CloseNewDrawing = true;
-                        // REVD takes the value stored under RevDate, as in the right-click path,
-                        // before the map goes to UpdateDrawing.
-                        dm["REVD"] = dm["RevDate"];
                         // Clearing openerror first ties a later openerror entry to this file's
                         // update, which is then written to the invalid-files log.
                         if (dm.Keys.Contains("openerror")) dm.Remove("openerror");

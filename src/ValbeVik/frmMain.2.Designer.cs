@@ -15,10 +15,6 @@ using System.Xml.Serialization;
 using Ookii.Dialogs.WinForms;
 
 using iutility;
-using XML2XML;
-using IxdeRoTELEFormatizze;
-using IxdeRoTELEWizard;
-using LTCForm;
 using MyNamespace;
 
 using System.Net.NetworkInformation;
@@ -420,6 +416,25 @@ namespace ValbeVik
             }
         }
 
+        /// <summary>
+        /// A scale factor typed in the "?" dialog must be a number above zero written with a
+        /// decimal point, as it is passed on to the CAD program; otherwise the user is told and
+        /// the value is not taken.
+        /// </summary>
+        private bool IsValidNumber(string key, string text)
+        {
+            double number;
+            if (!string.IsNullOrEmpty(text) &&
+                double.TryParse(text.Trim(), System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out number) &&
+                number > 0)
+            {
+                return true;
+            }
+            string name = key == "VLTSCALEFACTOR" ? "Linjetypskalan" : "Överordnad skalfaktor";
+            MessageBox.Show(name + " är ogiltig. Ange ett numeriskt värde större än 0, t.ex. 2.5", GblVal.productcaption);
+            return false;
+        }
+
         private void TKOPPLA_CheckedChanged(object sender, EventArgs e)
         {
             if (TKOPPLA.Checked)
@@ -774,7 +789,7 @@ namespace ValbeVik
 
             if ((GblVal.CurrentProjectPath != null) && (GblVal.CurrentProjectPath != string.Empty))
             {
-                if (chkShowRelativePath.Checked)
+                if (chkShowRelativePathDC.Checked)
                 {
                     if (GblVal.CurrentProjectPath != null) PROJECT_PATHDC.Text = GblVal.GetRelativePath(Directory.GetParent(GblVal.CurrentProjectPath).FullName + "\\", GblVal.CurrentDWGabsolutePath + "\\");
 

@@ -25,18 +25,11 @@ using System.Security.Cryptography;
 using System.ServiceModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using IxdeRoTELEFormatizze;
-using IxdeRoTELEFormatizze.Class;
-using IxdeRoTELEFormatizze.Form;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
-using LTCForm;
 using Microsoft.VisualBasic;
 using Microsoft.Win32;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Ookii.Dialogs.WinForms;
-using XML2XML;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using System.Xml.Xsl;
@@ -472,14 +465,14 @@ namespace ValbeVik
             }
 
             // drawingdata and textoptions are filled from IxdeRoTELEDataMap, while the panels
-            // and groups after them use CurrentProperties. The kraft1 panel uses its second child
-            // container (index 1), while the other panels use their first (index 0).
+            // and groups after them use CurrentProperties. Each panel's colour pickers sit in its
+            // first child container (index 0); for kraft1 that is groupBoxbrand.
             iutility.DataConverter.DataMapToCtls(GblVal.IxdeRoTELEDataMap, drawingdata.Controls);
             iutility.DataConverter.DataMapToCtls(GblVal.IxdeRoTELEDataMap, textoptions.Controls);
             DataMapToCtls(GblVal.CurrentProperties, teleText1.Controls[0].Controls);
             DataMapToCtls(GblVal.CurrentProperties, monter1.Controls[0].Controls);
             DataMapToCtls(GblVal.CurrentProperties, fSchema1.Controls[0].Controls);
-            DataMapToCtls(GblVal.CurrentProperties, kraft1.Controls[1].Controls);
+            DataMapToCtls(GblVal.CurrentProperties, kraft1.Controls[0].Controls);
             iutility.DataConverter.DataMapToCtls(GblVal.CurrentProperties, teleText1.Controls[0].Controls);
 
             iutility.DataConverter.DataMapToCtls(GblVal.CurrentProperties, SYMBOLTYPE.Controls);

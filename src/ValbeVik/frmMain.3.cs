@@ -13,18 +13,12 @@ using System.Windows.Forms;
 using System.ServiceModel;
 using System.IO;
 using System.Drawing.Imaging;
-using WPFControlsTELE;
 using System.Management;
 using System.ServiceProcess;
 using Microsoft.VisualBasic;
 using System.Data.SQLite;
 using DocumentFormat.OpenXml.Spreadsheet;
-using IWshRuntimeLibrary;
-using IxdeRoTELE;
-using IxdeRoBatchPlot;
-using CADli;
 using DocumentFormat.OpenXml.Wordprocessing;
-using GblVal = CADli.GblVal;
 
 
 namespace ValbeVik

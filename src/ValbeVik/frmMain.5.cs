@@ -9,21 +9,16 @@
  * drawing's stored `DataMap` back into the controls, and `UpdateTextOptions` joins the checked
  * location texts into `GblVal.TextOptions`.
  */
-using Formatizze;
 using iutility;
-using LTCForm;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Ookii.Dialogs.WinForms;
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using IxdeRoSQLite;
 
 using System.Collections.Generic;
 using System.Linq;
-using IxdeRoTELEWizard;
-using IxdeRoTELE.CreatePDF;
 using System.Data.SQLite;
 using System.Data;
 using System.ServiceModel;
@@ -31,12 +26,8 @@ using System.Runtime.Serialization.Json;
 using System.Windows.Controls;
 using System.Windows.Forms.Integration;
 using System.Windows.Forms;
-using IxdeRoTELE;
 
-using Authenticated.LTC;
-using XML2XML;
 using System.Diagnostics;
-using IxdeRoTELEFormatizze;
 namespace ValbeVik
 {
 	public partial class frmMain : System.Windows.Forms.Form

@@ -13,13 +13,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using iutility;
 using System.Data.SQLite;
-using tiutility;
 using System.IO;
 using System.Data;
 using System.Xml.Serialization;
 using System.Diagnostics;
 using DGVColumnSelector;
-using LTCForm;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.ServiceModel;
@@ -466,6 +464,12 @@ namespace ValbeVik {
             dvc.MaxHeight = 300;
             dvc.Width = 150;
         }
+        /// <summary>
+        /// An updateDrawingData(drawingdata, dwg_lkey) call run asynchronously; updateComplete
+        /// ends it.
+        /// </summary>
+        public delegate bool asyncupdateDrawingData(DataMap drawingdata, int dwg_lkey);
+
         /// <summary>
         /// Completion callback for an asynchronous asyncupdateDrawingData call. The result is cast
         /// to the remoting AsyncResult to reach the delegate that was started, and EndInvoke

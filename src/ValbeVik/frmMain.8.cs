@@ -19,11 +19,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using IxdeRoTELE.DataAccess;
-using IxdeRoTELE.Properties;
 using iutility;
-using TD.Tools;
-using ValbeVik.IxdeRoTELEWindow;
 
 namespace ValbeVik
 {
@@ -528,9 +524,9 @@ namespace ValbeVik
             SaveValues(klasstabControl.SelectedIndex);
             saveselectedtab();
             // A project counts as open only when the name box is filled, the path is set and
-            // exists, and CurrentProperties has a CurrentProjectPath entry.
+            // exists, and IxdeRoTELEDataMap has a CurrentProjectPath entry.
             if (PROJECT_NAME.Text != string.Empty && GblVal.CurrentProjectPath != null && GblVal.CurrentProjectPath != string.Empty &&
-                File.Exists(GblVal.CurrentProjectPath) && GblVal.CurrentProperties.GetStrParam("CurrentProjectPath") != null)
+                File.Exists(GblVal.CurrentProjectPath) && GblVal.IxdeRoTELEDataMap.GetStrParam("CurrentProjectPath") != null)
             {
                 if (!radioGallande.Checked && !radioTidigare.Checked)
                 {
@@ -667,7 +663,7 @@ namespace ValbeVik
             GblVal.CurrentProperties.Append(CtlsToDataMap(monter1.Controls[0].Controls));
             GblVal.CurrentProperties.Append(CtlsToDataMap(fSchema1.Controls[0].Controls));
             GblVal.CurrentProperties.Append(CtlsToDataMap(teleText1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[1].Controls));
+            GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[0].Controls));
 
             for (var i = 0; i < GblVal.CurrentProperties.Keys.Length; i++)
                 if (GblVal.CurrentProperties.Keys[i] != "StyleList")
@@ -724,6 +720,66 @@ namespace ValbeVik
                 GblVal.ThreadIndex = 0;
                 frm.ShowDialog();
             }
+        }
+
+        /// <summary>
+        /// Gathers the settings of the text, number, scale and link groups and of every discipline
+        /// panel into GblVal.CurrentProperties, then the per-tab system maps of savedata, checking
+        /// them as btnOK_Click_OLD does: an empty text-style key gets Standard, any other empty
+        /// value is named to the user and false is returned, so nothing is pushed to the CAD
+        /// program. True means CurrentProperties now holds a complete set of settings.
+        /// </summary>
+        private bool CaptureLayerSettings()
+        {
+            GblVal.CurrentProperties.SetParam("TELEReferencsbeteckning", GblVal.TextOptions);
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(teleText1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupnummer.Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupscf.Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupkoppla.Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(brand1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(lData1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(sakerhet1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(tele1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(monter1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(fSchema1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(kraft1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(kraft1.Controls[1].Controls));
+            GblVal.CurrentProperties.Append(CtlsToDataMap(monter1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(CtlsToDataMap(fSchema1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(CtlsToDataMap(teleText1.Controls[0].Controls));
+            GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[0].Controls));
+
+            foreach (string key in GblVal.CurrentProperties.Keys)
+            {
+                if (key == "StyleList") continue;
+                if (GblVal.CurrentProperties[key] as string != string.Empty) continue;
+                if (key == "TTEXTSTYLE" || key == "TFTEXTSTYLE" || key == "TMTEXTSTYLE")
+                {
+                    GblVal.CurrentProperties[key] = "Standard";
+                }
+                else
+                {
+                    MessageBox.Show(key + " är tom. Ange ett numeriskt värde.", GblVal.productname);
+                    return false;
+                }
+            }
+
+            foreach (DictionaryEntry dr in savedata)
+            {
+                DataMap savedatamap = dr.Value as DataMap;
+                if (savedatamap == null)
+                    continue;
+                foreach (string key in savedatamap.Keys)
+                {
+                    if (savedatamap[key] as string == string.Empty)
+                    {
+                        MessageBox.Show(key + " är tom. Ange ett numeriskt värde.", GblVal.productname);
+                        return false;
+                    }
+                }
+                GblVal.CurrentProperties.Append(savedatamap);
+            }
+            return true;
         }
 
         /// <summary>

@@ -9,7 +9,6 @@
  * builds a .sqlite file from the project path and name, while ResetTELESettings nulls the shared
  * maps and returns the controls to an empty-project state.
  */
-using OSDE;
 using iutility;
 using System;
 using System.Collections.Generic;
@@ -25,7 +24,6 @@ using SecureApp;
 using System.Xml;
 using Ookii.Dialogs.WinForms;
 using System.Windows.Interop;
-using IxdeRoTELE;
 using Microsoft.Win32;
 using System.Management;
 using System.Globalization;
@@ -278,7 +276,7 @@ namespace ValbeVik
                 // result is appended after the library converter's result.
                 GblVal.CurrentProperties.Append(CtlsToDataMap(monter1.Controls[0].Controls));
                 GblVal.CurrentProperties.Append(CtlsToDataMap(fSchema1.Controls[0].Controls));
-                GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[1].Controls));
+                GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[0].Controls));
                 GblVal.CurrentProperties.Append(CtlsToDataMap(teleText1.Controls[0].Controls));
             }
         }
@@ -365,6 +363,41 @@ namespace ValbeVik
         }
 
         /// <summary>
+        /// Captions each system panel with the discipline and its tab, such as "Tele 3", so that
+        /// LoadValues finds the discipline key ("Tele 641") through the panel's group box.
+        /// </summary>
+        private void SetText()
+        {
+            for (int i = 1; i <= 10; i++)
+            {
+                SystemSettings systemSettings = GetVVSSystemSettings(i);
+                systemSettings.groupBoxbrand.Text = lastklass + " " + systemSettings.Parent.Text;
+            }
+        }
+
+        /// <summary>
+        /// The system panel on tab page 1 to 10 of klasstabControl; page 0 holds the discipline
+        /// panels and has none.
+        /// </summary>
+        private SystemSettings GetVVSSystemSettings(int tab)
+        {
+            switch (tab)
+            {
+                case 1: return systemSettings1;
+                case 2: return systemSettings2;
+                case 3: return systemSettings3;
+                case 4: return systemSettings4;
+                case 5: return systemSettings5;
+                case 6: return systemSettings6;
+                case 7: return systemSettings7;
+                case 8: return systemSettings8;
+                case 9: return systemSettings9;
+                case 10: return systemSettings10;
+                default: return null;
+            }
+        }
+
+        /// <summary>
         /// Maps a caption to a category key by lower-case substring tests, in a fixed order where
         /// the first match wins. A caption containing both "tele" and "data" therefore returns
         /// "Tele 641". "Belysning" and "Nödbelysning" use StartsWith, so "nödbelysning", which
@@ -421,7 +454,7 @@ namespace ValbeVik
                 GblVal.CurrentProperties.Append(iutility.DataConverter.CtlsToDataMap(kraft1.Controls[1].Controls));
                 GblVal.CurrentProperties.Append(CtlsToDataMap(monter1.Controls[0].Controls));
                 GblVal.CurrentProperties.Append(CtlsToDataMap(fSchema1.Controls[0].Controls));
-                GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[1].Controls));
+                GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[0].Controls));
                 GblVal.CurrentProperties.Append(CtlsToDataMap(teleText1.Controls[0].Controls));
 
                 return;
@@ -478,6 +511,88 @@ namespace ValbeVik
             }
 
             ExportToExcel(false);
+        }
+
+        /// <summary>
+        /// Writes the selected rows of the drawing list, under their column headers, to a new
+        /// workbook (sheet "Ritningslista") through ExcelDocument, and opens it as
+        /// ExcelDataBL.openExcelDocument does. activeColumnsOnly keeps the columns the user shows;
+        /// otherwise every column goes out. Columns follow their order on screen.
+        /// </summary>
+        private void ExportToExcel(bool activeColumnsOnly)
+        {
+            const string sheetName = "Ritningslista";
+            List<DataGridViewColumn> columns = DrawingList.Columns.Cast<DataGridViewColumn>()
+                .Where(c => !activeColumnsOnly || c.Visible)
+                .OrderBy(c => c.DisplayIndex).ToList();
+            List<DataGridViewRow> rows = DrawingList.Rows.Cast<DataGridViewRow>()
+                .Where(r => r.Selected && !r.IsNewRow).ToList();
+            if (columns.Count == 0 || rows.Count == 0) return;
+
+            string file = Path.Combine(Path.GetTempPath(), sheetName + " " + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".xlsx");
+            try
+            {
+                this.Cursor = Cursors.WaitCursor;
+                CreateExportWorkbook(file, sheetName, rows.Count + 1, columns.Count);
+
+                DataMap cells = new DataMap();
+                for (int c = 0; c < columns.Count; c++)
+                {
+                    cells.SetParam(ExcelColumnName(c) + "1", columns[c].HeaderText);
+                    for (int r = 0; r < rows.Count; r++)
+                    {
+                        cells.SetParam(ExcelColumnName(c) + (r + 2), Convert.ToString(rows[r].Cells[columns[c].Index].Value));
+                    }
+                }
+                new ExcelDocument(file).UpdateCell(sheetName, cells);
+                this.Cursor = Cursors.Arrow;
+                ExcelDataBL.openExcelDocument(file);
+            }
+            catch (Exception ex)
+            {
+                this.Cursor = Cursors.Arrow;
+                MessageBox.Show("Export till Excel misslyckades. " + ex.Message, GblVal.productcaption);
+            }
+        }
+
+        /// <summary>
+        /// An empty workbook for ExcelDocument to fill: one sheet whose rows already hold their
+        /// cells in column order, and calculation properties, which ExcelDocument sets.
+        /// </summary>
+        private static void CreateExportWorkbook(string file, string sheetName, int rowCount, int columnCount)
+        {
+            using (var document = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var workbookPart = document.AddWorkbookPart();
+                var worksheetPart = workbookPart.AddNewPart<DocumentFormat.OpenXml.Packaging.WorksheetPart>();
+                var sheetData = new DocumentFormat.OpenXml.Spreadsheet.SheetData();
+                for (uint r = 1; r <= rowCount; r++)
+                {
+                    var row = new DocumentFormat.OpenXml.Spreadsheet.Row() { RowIndex = r };
+                    for (int c = 0; c < columnCount; c++)
+                    {
+                        row.Append(new DocumentFormat.OpenXml.Spreadsheet.Cell() { CellReference = ExcelColumnName(c) + r });
+                    }
+                    sheetData.Append(row);
+                }
+                worksheetPart.Worksheet = new DocumentFormat.OpenXml.Spreadsheet.Worksheet(sheetData);
+                workbookPart.Workbook = new DocumentFormat.OpenXml.Spreadsheet.Workbook(
+                    new DocumentFormat.OpenXml.Spreadsheet.Sheets(
+                        new DocumentFormat.OpenXml.Spreadsheet.Sheet() { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1U, Name = sheetName }),
+                    new DocumentFormat.OpenXml.Spreadsheet.CalculationProperties());
+                workbookPart.Workbook.Save();
+            }
+        }
+
+        /// <summary>The column letters of a zero-based column: 0 is A, 25 Z, 26 AA.</summary>
+        private static string ExcelColumnName(int index)
+        {
+            string name = string.Empty;
+            for (int n = index + 1; n > 0; n = (n - 1) / 26)
+            {
+                name = (char)('A' + (n - 1) % 26) + name;
+            }
+            return name;
         }
 
         private void GroupBox12_Enter(object sender, EventArgs e)
@@ -589,7 +704,7 @@ namespace ValbeVik
                         , GblVal.productcaption, MessageBoxButtons.OK);
                     return;
                 }
-                SaveFileDialog fileDialog = new SaveFileDialog();
+                System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog();
                 fileDialog.Title = "Save As " + GblVal.productcaption + " Drawing file";
                 fileDialog.Filter = "Drawing file (*.dwg)|*.dwg";
 
@@ -862,6 +977,7 @@ namespace ValbeVik
 
             currentmap.SetParam("CurrentProjectPath", null);
             currentmap.SetParam("CurrentDWGPath", null);
+            GblVal.CurrentProjectPath = null; GblVal.CurrentDWGPath = null;
             chkShowRelativePath.Checked = false; GblVal.IxdeRoTELEDataMap.SetParam("chkShowRelativePath", "false");
 
             foreach (var key in currentmap.Keys)

@@ -25,20 +25,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Media;
 using System.Runtime.InteropServices;
-using Excel = Microsoft.Office.Interop.Excel;
-using IxdeRoTELE_SYSTEMATA;
-using SelectProjectwinform;
-using CSScriptLibrary;
-using IxdeRoTELEFormatizze;
-using IxdeRoTELE_SYSTEMATAcommondialog;
 using Ookii.Dialogs.WinForms;
-using IxdeRoBatchPlotWin;
-using LTCForm;
-using IxdeRo_TELE_CLIENT;
 using iutility;
 using System.Windows.Shapes;
-using ObjectField = iutility.ObjectField;
-using DefaultSelectPointJig = IxdeRoTELE_SYSTEMATA.SelectJigAndCreateCADobjects.DefaultSelectPointJig;
 
 namespace ValbeVik
 {
@@ -51,7 +40,6 @@ namespace ValbeVik
         /// </summary>
         private static frmMain _view;
         private System.Windows.Forms.Button Buttontorestore;
-        private TextAndButtonControl txbtnControl;
         private bool addnewdrawingandclose;
         private bool formloaded;
         private bool boolCallClickMon;

@@ -29,8 +29,6 @@ namespace ValbeVik
         /// cell.
         /// </summary>
         TextAndButtonControl txbtnControl;
-        private DataMap data;
-        private string activesystemkey;
 
         /// <summary>
         /// Shows the editor over a SearchPath cell. Clicks on the header row (RowIndex -1) and on
@@ -208,7 +206,7 @@ namespace ValbeVik
 
             DataMapToCtls(GblVal.CurrentProperties, monter1.Controls[0].Controls);
             DataMapToCtls(GblVal.CurrentProperties, fSchema1.Controls[0].Controls);
-            DataMapToCtls(GblVal.CurrentProperties, kraft1.Controls[1].Controls);
+            DataMapToCtls(GblVal.CurrentProperties, kraft1.Controls[0].Controls);
             DataMapToCtls(GblVal.CurrentProperties, teleText1.Controls[0].Controls);                        
         }
 

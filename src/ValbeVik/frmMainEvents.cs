@@ -14,7 +14,7 @@ using System.IO;
 using System.Text;
 using System.Linq;
 using Ookii.Dialogs.WinForms;
-using IxdeRoBatchPlot;
+using CADBL = iutility.CADBL;
 
 namespace ValbeVik {
     using System;
@@ -23,7 +23,6 @@ namespace ValbeVik {
 	using iutility;
 	using System.Data;
 	using Microsoft.VisualBasic;
-	using Microsoft.WindowsAPICodePack.Dialogs;
 
 	public partial class frmMain : Form {
 
@@ -204,7 +203,8 @@ namespace ValbeVik {
 		/// order and hides the rest. Any other name is read from the settings file in three stages
 		/// (visibility, width, then order), each nested inside the previous one. A missing
 		/// visibility map reports the problem and falls back to STANDARD. A missing width or order
-		/// map reports the problem and keeps whatever was already applied.
+		/// map reports the problem and keeps whatever was already applied. The result is kept
+		/// for later refreshes through savedrawinglistcolumnwidths.
 		/// </summary>
 		private void restorecolumndisplay(string input) {
 			if (input.ToUpper() == "STANDARD") {
@@ -318,6 +318,7 @@ namespace ValbeVik {
 					}
 				}
 			}
+            savedrawinglistcolumnwidths();
 		}
 
         /// <summary>

@@ -17,13 +17,10 @@ using iutility;
 using System.Data;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
-using Application = Microsoft.Office.Interop.Excel.Application;
 using System.Data.SQLite;
 using System.Linq.Expressions;
 using System.Resources;
 using iutility.CADBL;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ValbeVik
 {

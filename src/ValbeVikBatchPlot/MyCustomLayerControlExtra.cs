@@ -7,9 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Autodesk.AutoCAD.Windows;
-using Autodesk.AutoCAD.Customization;
-using Autodesk.AutoCAD.Interop.Common;
 
 namespace ValbeVikBatchPlot
 {

@@ -15,26 +15,20 @@ namespace ValbeVik.Tests
 {
     // DataAccess, IxdeRoTELESettingsBL, GblVal and the CAD stand-in hold static state, so every
     // data-layer test lives in this one class, which xunit runs one test at a time.
-    public class DataLayerTests : IDisposable
+    public class DataLayerTests : TestFolder
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "vvtest-" + Path.GetRandomFileName());
-
         public DataLayerTests()
         {
-            Directory.CreateDirectory(dir);
-            iutility.GblVal.AppPath = dir;
-            Host.StatePath = Path.Combine(dir, "cadhost.state");
-            Host.LogPath = Path.Combine(dir, "cadhost.log");
             // As after the session's first missing-database warning: later misses show no box.
             GblVal.displaycount = 1;
             GblVal.ParentModuleName = "acad";
             GblVal.ixderotelesettingsfilename = Path.Combine(dir, GblVal.eldirektfilename + ".sqlite");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             GblVal.IxdeRoReg.SerialKey = null;
-            try { Directory.Delete(dir, true); } catch (IOException) { }
+            base.Dispose();
         }
 
         // A new project as frmMain makes it: file, connection, schema, current path.
@@ -123,6 +117,7 @@ namespace ValbeVik.Tests
         [Fact]
         public void SettingsFileIsSeededAndSavedValuesReachTheCadProgram()
         {
+            NewProject();
             IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
             DataMap settings = IxdeRoTELESettingsBL.getCurrentSettings();
             Assert.Equal("Texthöjd 2,5 mm", settings.GetStrParam("TTEXTHOJD"));
