@@ -22,6 +22,8 @@ namespace ValbeVik.Tests
             // As after the session's first missing-database warning: later misses show no box.
             GblVal.displaycount = 1;
             GblVal.ParentModuleName = "acad";
+            // As after the main window's OK: SetDefaultSettings' start-up push is over.
+            GblVal.AppInit = false;
             GblVal.ixderotelesettingsfilename = Path.Combine(dir, GblVal.eldirektfilename + ".sqlite");
         }
 
@@ -117,7 +119,6 @@ namespace ValbeVik.Tests
         [Fact]
         public void SettingsFileIsSeededAndSavedValuesReachTheCadProgram()
         {
-            NewProject();
             IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
             DataMap settings = IxdeRoTELESettingsBL.getCurrentSettings();
             Assert.Equal("Texthöjd 2,5 mm", settings.GetStrParam("TTEXTHOJD"));
