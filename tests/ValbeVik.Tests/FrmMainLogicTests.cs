@@ -1,5 +1,5 @@
 using System.IO;
-using System.Linq;
+using System.Windows.Forms;
 using CadHost;
 using iutility;
 using Xunit;
@@ -8,19 +8,18 @@ namespace ValbeVik.Tests
 {
     /// <summary>The logic under the main window's jobs: drawing sync (M16), settings push (M20), search (M10).</summary>
     [Collection("GblVal")]
-    public class FrmMainLogicTests
+    public class FrmMainLogicTests : TestFolder
     {
         [Fact]
         public void SyncCarriesTitleBlockValuesBothWays()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
             string db = Path.Combine(dir, "P1.sqlite");
             DataAccess.createNewDatabase(db);
             DataAccess.connectToDatabase(db);
             DataAccess.createTable();
             GblVal.CurrentProjectPath = db;
             GblVal.ErrorFilesLog = Path.Combine(dir, "ErrorFilesLog.txt");
+            GblVal.MainFormControls = new Panel().Controls;
             string dwg = Path.Combine(dir, "A1.dwg");
             File.WriteAllLines(dwg, new[] { "AC1027", "LAYER\ttele", "RIT=AA", "REVD=2020-01-01" });
             DataMap stored = new DataMap();
