@@ -172,11 +172,16 @@ namespace iutility
 
         /// <summary>
         /// Writes the map's values into the title-block attributes of those tags that the drawing
-        /// holds and returns every attribute it then holds. A drawing that can't be opened sets
-        /// "openerror" in the map given and returns an empty map.
+        /// holds and returns every attribute it then holds; TB only reads the title block, as
+        /// ImportDrawing does. A drawing that can't be opened sets "openerror" in the map given
+        /// and returns an empty map.
         /// </summary>
         public static DataMap UpdateDrawing(string filename, DataMap values, OpenMode mode)
         {
+            if (mode == OpenMode.TB)
+            {
+                return ImportDrawing(filename, values, mode);
+            }
             Drawing drawing;
             try
             {
