@@ -250,6 +250,9 @@ namespace ValbeVik.Tests
             Assert.Equal("2020-01-01", written.GetStrParam("DATUM"));
             Assert.DoesNotContain("OKAND", written.Keys);
             Assert.Equal("AB", DLLWraper.ImportDrawing(dwg, new DataMap(), iutility.CADBL.OpenMode.Read).GetStrParam("RIT"));
+            // The import asks for the title block with empty values (TB) and must not blank it.
+            Assert.Equal("AB", DLLWraper.UpdateDrawing(dwg, Map("RIT", ""), iutility.CADBL.OpenMode.TB).GetStrParam("RIT"));
+            Assert.Equal("AB", Host.ReadDrawing(dwg)["RIT"]);
 
             DataMap request = Map("RIT", "AB");
             Assert.Equal(0, DLLWraper.UpdateDrawing(Drawing("saknas.dwg"), request, iutility.CADBL.OpenMode.Write).Count);
