@@ -647,70 +647,9 @@ namespace ValbeVik
             GblVal.IxdeRoTELEDataMap.Append(DataConverter.CtlsToDataMap(textoptions.Controls));
             IxdeRoTELESettingsBL.saveTELESettings(GblVal.IxdeRoTELEDataMap);
 
-            GblVal.CurrentProperties.SetParam("TELEReferencsbeteckning", GblVal.TextOptions);
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(teleText1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupnummer.Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupscf.Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupkoppla.Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(brand1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(lData1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(sakerhet1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(tele1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(monter1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(fSchema1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(kraft1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(kraft1.Controls[1].Controls));
-            GblVal.CurrentProperties.Append(CtlsToDataMap(monter1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(CtlsToDataMap(fSchema1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(CtlsToDataMap(teleText1.Controls[0].Controls));
-            GblVal.CurrentProperties.Append(CtlsToDataMap(kraft1.Controls[0].Controls));
-
-            for (var i = 0; i < GblVal.CurrentProperties.Keys.Length; i++)
-                if (GblVal.CurrentProperties.Keys[i] != "StyleList")
-                    try
-                    {
-                        string stralign = (string)GblVal.CurrentProperties[GblVal.CurrentProperties.Keys[i]];
-                        if (stralign == string.Empty)
-                        {
-                            string selitem = GblVal.CurrentProperties.Keys[i];
-                            // Only these three text-style keys get a default; any other empty key
-                            // stops the method.
-                            if (selitem == "TTEXTSTYLE" ||
-                                selitem == "TFTEXTSTYLE" ||
-                                selitem == "TMTEXTSTYLE")
-                                GblVal.CurrentProperties[selitem] = "Standard";
-                            else
-                            {
-                                MessageBox.Show(GblVal.CurrentProperties.Keys[i] + " är tom. Ange ett numeriskt värde.",
-                                    GblVal.productname);
-                                return;
-                            }
-                        }
-                    }
-                    catch (Exception)
-                    {
-                        MessageBox.Show("");
-                    }
-
-            // Entries whose value is not a DataMap are skipped. A map is merged only when all its
-            // values are non-empty, so maps earlier in the loop may already be merged when a later
-            // one fails.
-            foreach (DictionaryEntry dr in savedata)
+            if (!CaptureLayerSettings())
             {
-                DataMap savedatamap = dr.Value as DataMap;
-                if (savedatamap == null)
-                    continue;
-                for (var i = 0; i < savedatamap.Keys.Length; i++)
-                {
-                    var strValue = (string)savedatamap[savedatamap.Keys[i]];
-                    if (strValue == string.Empty)
-                    {
-                        MessageBox.Show(savedatamap.Keys[i] + " är tom. Ange ett numeriskt värde.", GblVal.productname);
-                        return;
-                    }
-                }
-
-                GblVal.CurrentProperties.Append(savedatamap);
+                return;
             }
 
             // The form closes before the progress dialog is shown.
@@ -725,7 +664,7 @@ namespace ValbeVik
         /// <summary>
         /// Gathers the settings of the text, number, scale and link groups and of every discipline
         /// panel into GblVal.CurrentProperties, then the per-tab system maps of savedata, checking
-        /// them as btnOK_Click_OLD does: an empty text-style key gets Standard, any other empty
+        /// them: an empty text-style key gets Standard, any other empty
         /// value is named to the user and false is returned, so nothing is pushed to the CAD
         /// program. True means CurrentProperties now holds a complete set of settings.
         /// </summary>
