@@ -53,14 +53,14 @@ namespace ValbeVik
             // holds a complete set.
             int y = 22;
             AddTextBox(group, "TSysName" + number, caption + " - Lagernamn", ref y).Text = caption;
-            AddComboBox(group, "TLayCol" + number, caption + " - Lagerfärg", ref y, Colors, "ByLayer");
+            AddComboBox(group, "TLayCol" + number, caption + " - Lagerfärg", ref y, Colors, "7");
             AddComboBox(group, "TSysCol" + number, caption + " - Linjefärg", ref y, Colors, "ByLayer");
             AddComboBox(group, "TLayLT" + number, caption + " - Lagerets linjetyp", ref y, LineTypes, "Continuous");
             AddComboBox(group, "TSysLT" + number, caption + " - Linjens linjetyp", ref y, LineTypes, "Continuous");
             AddComboBox(group, "TSysLT" + number + "R", caption + " - Streckad linje", ref y, LineTypes, "Continuous");
             AddComboBox(group, "TSysLTW" + number, caption + " - Linjebredd", ref y, LineWidths, "0.25");
             AddComboBox(group, "TLayDetD" + number, caption + " - Färg på detaljer", ref y, Colors, "ByLayer");
-            AddComboBox(group, "TLayColD" + number, caption + " - Lagerfärg på detaljer", ref y, Colors, "ByLayer");
+            AddComboBox(group, "TLayColD" + number, caption + " - Lagerfärg på detaljer", ref y, Colors, "7");
 
             panel.Controls.Add(group);
             panel.Name = caption;

@@ -1,7 +1,8 @@
 /*
  * Default layer and line settings of the four TD systems (Tele 641, Data 643, Säkerhet 644,
  * Brand 646), ten slots each, keyed as tenvproperties stores them: family + system + slot, with
- * the line type's R form as TSysLT<system><slot>R.
+ * the line type's R form as TSysLT<system><slot>R; then those of the Montering (TM) and
+ * Förbindningsschema (TF) panels and the layer-colour link TKOPPLA.
  */
 using iutility;
 
@@ -20,23 +21,43 @@ namespace ValbeVik
                 {
                     string id = system + slot;
                     map["TSysName" + id] = "System " + slot;
-                    map["TLayCol" + id] = "ByLayer";
+                    map["TLayCol" + id] = "7";
                     map["TSysCol" + id] = "ByLayer";
                     map["TLayLT" + id] = "Continuous";
                     map["TSysLT" + id] = "Continuous";
                     map["TSysLT" + id + "R"] = "Continuous";
                     map["TSysLTW" + id] = "0.25";
                     map["TLayDetD" + id] = "ByLayer";
-                    map["TLayColD" + id] = "ByLayer";
+                    map["TLayColD" + id] = "7";
                 }
             }
             return map;
         }
 
-        /// <summary>Slots 1 to 5, seeded into a new settings database.</summary>
+        /// <summary>
+        /// Every slot, then the Montering and Förbindningsschema panels and TKOPPLA: the defaults
+        /// of a new settings database, and what an imported one lacks. A layer's colour is a
+        /// colour number, since the pickers of layer colours offer no ByLayer or ByBlock.
+        /// </summary>
         public static DataMap getTDsystem()
         {
-            return Slots(1, 5);
+            DataMap map = Slots(1, 10);
+            foreach (string panel in new[] { "TM", "TF" })
+            {
+                map[panel + "LSysName"] = panel + "-Ledningar";
+                map[panel + "SysName"] = panel + "-Symboler";
+                map[panel + "LayCol"] = "7";
+                map[panel + "SysCol"] = "ByLayer";
+                map[panel + "LayLT"] = "Continuous";
+                map[panel + "SysLT"] = "Continuous";
+                map[panel + "SysLT1"] = "Continuous";
+                map[panel + "LayDetD"] = "ByLayer";
+                map[panel + "LayColD"] = "7";
+                map[panel + "TEXTHOJD"] = "Texthöjd 2,5 mm";
+                map[panel + "TEXTSTYLE"] = "Standard";
+            }
+            map["TKOPPLA"] = "false";
+            return map;
         }
 
         /// <summary>Slots 6 to 10, which settings databases made before them lack.</summary>

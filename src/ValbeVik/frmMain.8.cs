@@ -647,6 +647,7 @@ namespace ValbeVik
             GblVal.IxdeRoTELEDataMap.Append(DataConverter.CtlsToDataMap(textoptions.Controls));
             IxdeRoTELESettingsBL.saveTELESettings(GblVal.IxdeRoTELEDataMap);
 
+            GblVal.CurrentProperties.SetParam("TELEReferencsbeteckning", GblVal.TextOptions);
             if (!CaptureLayerSettings())
             {
                 return;
@@ -670,7 +671,6 @@ namespace ValbeVik
         /// </summary>
         private bool CaptureLayerSettings()
         {
-            GblVal.CurrentProperties.SetParam("TELEReferencsbeteckning", GblVal.TextOptions);
             GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(teleText1.Controls[0].Controls));
             GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupnummer.Controls));
             GblVal.CurrentProperties.Append(DataConverter.CtlsToDataMap(groupscf.Controls));

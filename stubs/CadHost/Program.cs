@@ -62,7 +62,11 @@ namespace CadHost
             {
                 Application.Run(open);
             }
-            return result is int code ? code : 0;
+            // With the command done and no window open, the host's process ends, even when a
+            // thread the command started is still running.
+            int code = result is int value ? value : 0;
+            Environment.Exit(code);
+            return code;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -6,8 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Control = System.Windows.Forms.Control;
 using CadHost;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Spreadsheet;
 using iutility;
 using Xunit;
 
@@ -58,6 +57,29 @@ namespace ValbeVik.Tests
                 map[pairs[i]] = pairs[i + 1];
             }
             return map;
+        }
+
+        // A file the add-in ships in its config folder: templates, settings.
+        private static string Shipped(string name)
+        {
+            return Path.Combine(Path.GetDirectoryName(new Uri(typeof(VVSUIClass).Assembly.CodeBase).LocalPath), "config", name);
+        }
+
+        // The keys frmMain's discipline panels and system slots, TKOPPLA and saveselectedtab read
+        // from the settings file, named as getCurrentSettings gives them.
+        private static IEnumerable<string> MainWindowKeys()
+        {
+            string[] line = { "TSysName", "TLayCol", "TSysCol", "TLayLT", "TSysLT", "TSysLTR", "TSysLTW", "TLayDetD", "TLayColD" };
+            foreach (string system in new[] { "641", "643", "644", "646" })
+                for (int slot = 1; slot <= 10; slot++)
+                    foreach (string family in line) yield return family + system + slot;
+            foreach (string family in line) yield return family + "620";
+            foreach (string layer in new[] { "62020", "62043", "62051", "62052", "62081", "62082", "62088", "62000V" }) yield return "T_" + layer;
+            foreach (string panel in new[] { "TM", "TF" })
+                foreach (string family in new[] { "LSysName", "SysName", "LayCol", "SysCol", "LayLT", "SysLT", "SysLT1", "LayDetD", "LayColD", "TEXTHOJD", "TEXTSTYLE" })
+                    yield return panel + family;
+            foreach (string key in new[] { "TTEXTSTYLE", "TTEXTHOJD", "TCOLTXT", "TCOLTXTL", "TKOPPLA", "TabControl1SelectedIndex", "activesystemkey", "lastsysteminstallning" })
+                yield return key;
         }
 
         private static GroupBox Group(params Control[] controls)
@@ -123,11 +145,18 @@ namespace ValbeVik.Tests
             DataMap settings = IxdeRoTELESettingsBL.getCurrentSettings();
             Assert.Equal("Texthöjd 2,5 mm", settings.GetStrParam("TTEXTHOJD"));
             Assert.Equal("Continuous", settings.GetStrParam("TSysLTR6411"));
+            Assert.DoesNotContain(MainWindowKeys(), key => settings.GetStrParam(key) == string.Empty);
+            // A colour picker the settings leave alone still hands frmMain a colour of its list.
+            var picker = new MyNamespace.ColorViewModel();
+            Assert.Contains(picker.MyAcadColors, c => c.Name == picker.ColorString);
 
             settings["TLTSCALEFACTOR"] = "2";
             settings["TTEXTHOJD"] = "Texthöjd 3,5 mm";
             settings["TCOLTXT"] = "5";
             settings["TLayCol6411"] = "3";
+            settings["TLayCol64610"] = "2";
+            settings["T_62020"] = "K-CENTRAL";
+            settings["activesystemkey"] = "btnMon";
             settings["TKOPPLA"] = "true";
             GblVal.ThreadCompleted = false;
             IxdeRoTELESettingsBL.saveCurrentSettings(settings);
@@ -140,6 +169,9 @@ namespace ValbeVik.Tests
             Assert.Equal("5", saved.GetStrParam("TCOLTXT"));
             // With TKOPPLA the detail layer colour follows the layer colour.
             Assert.Equal("3", saved.GetStrParam("TLayColD6411"));
+            Assert.Equal("2", saved.GetStrParam("TLayColD64610"));
+            Assert.Equal("K-CENTRAL", saved.GetStrParam("T_62020"));
+            Assert.Equal("btnMon", saved.GetStrParam("activesystemkey"));
             Assert.True(GblVal.ThreadCompleted);
         }
 
@@ -218,19 +250,15 @@ namespace ValbeVik.Tests
         [Fact]
         public void TitleBlockFieldsAreWrittenToAndReadFromTheStartSheet()
         {
-            string xlsx = Path.Combine(dir, "Blankett.xlsx");
-            using (SpreadsheetDocument doc = SpreadsheetDocument.Create(xlsx, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-            {
-                WorkbookPart book = doc.AddWorkbookPart();
-                book.Workbook = new Workbook();
-                WorksheetPart sheet = book.AddNewPart<WorksheetPart>();
-                sheet.Worksheet = new Worksheet(new SheetData());
-                book.Workbook.AppendChild(new Sheets(new Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "Startsida" }));
-            }
+            // As the workbook job makes it: a copy of the form type's template.
+            string xlsx = Path.Combine(dir, "Blankett.xlsm");
+            File.Copy(Shipped("STYCKLISTA.xlsm"), xlsx);
+            MethodInfo read = typeof(ExcelDataBL).GetMethod("ReadExcelData", BindingFlags.Static | BindingFlags.NonPublic);
+            // The template holds every mapped cell: reading one it lacks throws.
+            Assert.Equal(27, ((DataMap)read.Invoke(null, new object[] { xlsx, new DataMap() })).Count);
 
             ExcelDataBL.UpdateExcelData(xlsx, Map("BLANKETTYP", "KABELLISTA A3", "RIT", "AB", "INNH1", "Plan 1"));
 
-            MethodInfo read = typeof(ExcelDataBL).GetMethod("ReadExcelData", BindingFlags.Static | BindingFlags.NonPublic);
             DataMap data = (DataMap)read.Invoke(null, new object[] { xlsx, new DataMap() });
             Assert.Equal("KABELLISTA", data.GetStrParam("BLANKETTYP"));
             Assert.Equal("AB", data.GetStrParam("RIT"));
@@ -242,12 +270,16 @@ namespace ValbeVik.Tests
         [Fact]
         public void DrawingTitleBlockIsUpdatedAndAMissingDrawingReportsAnOpenError()
         {
+            // As the create job makes a drawing: a copy of the form type's template.
             string dwg = Drawing("B-01.dwg");
-            File.WriteAllLines(dwg, new[] { "AC1027", "LAYER\tTELE-RAM", "RIT=", "DATUM=2020-01-01" });
+            File.Copy(Shipped("BLANKETT4.dwg"), dwg);
+            Assert.Equal(iutility.CADBL.DrawingType.TELE, frmMain.ValidateTeleDrawing(dwg, false));
 
-            DataMap written = DLLWraper.UpdateDrawing(dwg, Map("RIT", "AB", "OKAND", "x"), iutility.CADBL.OpenMode.Write);
+            DataMap written = DLLWraper.UpdateDrawing(dwg, Map("RIT", "AB", "DATUM", "2020-01-01", "FilNamn", "ritningar\\B-01.dwg", "OKAND", "x"), iutility.CADBL.OpenMode.Write);
             Assert.Equal("AB", written.GetStrParam("RIT"));
-            Assert.Equal("2020-01-01", written.GetStrParam("DATUM"));
+            Assert.Equal("2020-01-01", Host.ReadDrawing(dwg)["DATUM"]);
+            Assert.Equal("ritningar\\B-01.dwg", written.GetStrParam("FilNamn"));
+            Assert.Equal(string.Empty, written.GetStrParam("INNH1"));
             Assert.DoesNotContain("OKAND", written.Keys);
             Assert.Equal("AB", DLLWraper.ImportDrawing(dwg, new DataMap(), iutility.CADBL.OpenMode.Read).GetStrParam("RIT"));
             // The import asks for the title block with empty values (TB) and must not blank it.

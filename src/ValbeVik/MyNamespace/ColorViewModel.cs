@@ -16,6 +16,8 @@ namespace MyNamespace
         public ColorViewModel()
         {
             MyAcadColors = AcadColors.CreateDefault();
+            // A new picker starts on the first entry of its list, so it always holds a colour.
+            colorString = MyAcadColors[0].Name;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
