@@ -119,25 +119,7 @@ namespace ValbeVik
                 data.SetParam("TabControl1SelectedIndex", "0");
                 data.SetParam("activesystemkey", "btnTele");
                 data.SetParam("lastsysteminstallning", "Standard");
-                // The Kraft panel, under the names that saveCurrentSettings writes: T- for T_ and
-                // the R line type as TSysLT620R.
-                data.SetParam("T-62020", "62020");
-                data.SetParam("T-62043", "62043");
-                data.SetParam("T-62051", "62051");
-                data.SetParam("T-62052", "62052");
-                data.SetParam("T-62081", "62081");
-                data.SetParam("T-62082", "62082");
-                data.SetParam("T-62088", "62088");
-                data.SetParam("T-62000V", "62000V");
-                data.SetParam("TSysName620", "Kraft");
-                data.SetParam("TLayCol620", "7");
-                data.SetParam("TSysCol620", "ByLayer");
-                data.SetParam("TLayLT620", "Continuous");
-                data.SetParam("TSysLT620", "Continuous");
-                data.SetParam("TSysLT620R", "Continuous");
-                data.SetParam("TSysLTW620", "0.25");
-                data.SetParam("TLayDetD620", "ByLayer");
-                data.SetParam("TLayColD620", "7");
+                data.Append(TDsystem.getKraft());
                 // The TDsystem entries are appended after the fixed defaults, so both are inserted
                 // in the same transaction below.
                 data.Append(TDsystem.getTDsystem());

@@ -19,18 +19,39 @@ namespace ValbeVik
             {
                 for (int slot = first; slot <= last; slot++)
                 {
-                    string id = system + slot;
-                    map["TSysName" + id] = "System " + slot;
-                    map["TLayCol" + id] = "7";
-                    map["TSysCol" + id] = "ByLayer";
-                    map["TLayLT" + id] = "Continuous";
-                    map["TSysLT" + id] = "Continuous";
-                    map["TSysLT" + id + "R"] = "Continuous";
-                    map["TSysLTW" + id] = "0.25";
-                    map["TLayDetD" + id] = "ByLayer";
-                    map["TLayColD" + id] = "7";
+                    Line(map, system + slot, "System " + slot);
                 }
             }
+            return map;
+        }
+
+        /// <summary>The nine layer and line settings of one slot or panel, such as 6411 or 620.</summary>
+        private static void Line(DataMap map, string id, string name)
+        {
+            map["TSysName" + id] = name;
+            map["TLayCol" + id] = "7";
+            map["TSysCol" + id] = "ByLayer";
+            map["TLayLT" + id] = "Continuous";
+            map["TSysLT" + id] = "Continuous";
+            map["TSysLT" + id + "R"] = "Continuous";
+            map["TSysLTW" + id] = "0.25";
+            map["TLayDetD" + id] = "ByLayer";
+            map["TLayColD" + id] = "7";
+        }
+
+        /// <summary>
+        /// The Kraft panel, under the names that saveCurrentSettings writes: T- for T_ and the R
+        /// line type as TSysLT620R. Only a new settings database gets them, since the merge of
+        /// getTDsystem into an imported one compares with the names getCurrentSettings gives.
+        /// </summary>
+        public static DataMap getKraft()
+        {
+            DataMap map = new DataMap();
+            foreach (string layer in new[] { "62020", "62043", "62051", "62052", "62081", "62082", "62088", "62000V" })
+            {
+                map["T-" + layer] = layer;
+            }
+            Line(map, "620", "Kraft");
             return map;
         }
 
