@@ -120,6 +120,7 @@ namespace ValbeVik
                 data.SetParam("activesystemkey", "btnTele");
                 data.SetParam("lastsysteminstallning", "Standard");
                 data.Append(TDsystem.getKraft());
+                data.Append(TDsystem.getLineTypesR());
                 // The TDsystem entries are appended after the fixed defaults, so both are inserted
                 // in the same transaction below.
                 data.Append(TDsystem.getTDsystem());

@@ -179,7 +179,11 @@ namespace ValbeVik.Tests
         public void ExportedLayerSettingsComeBackUnderTheirControlNames()
         {
             string layer = Path.Combine(dir, "Export.layer");
-            DataAccess.BulkInsert(Map("T_62001", "Röd", "TSysLTR6411", "Dashed"), new FileInfo(layer), true);
+            // An export of the whole settings, as Exportera writes it.
+            IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
+            DataMap exported = IxdeRoTELESettingsBL.getCurrentSettings();
+            exported.Append(Map("T_62001", "Röd", "TSysLTR6411", "Dashed"));
+            DataAccess.BulkInsert(exported, new FileInfo(layer), true);
 
             IxdeRoTELESettingsBL.connectToDatabase(layer);
             DataMap settings = IxdeRoTELESettingsBL.getCurrentSettings();
@@ -187,6 +191,20 @@ namespace ValbeVik.Tests
             Assert.Equal("Röd", settings.GetStrParam("T_62001"));
             Assert.DoesNotContain("T-62001", settings.Keys);
             Assert.Equal("Dashed", settings.GetStrParam("TSysLTR6411"));
+
+            // Importera adds the defaults the file lacks; the slot's R line type is not one of them.
+            DataMap tdsystem = TDsystem.getTDsystem();
+            foreach (string key in tdsystem.Keys.Where(k => !settings.Keys.Contains(k)))
+            {
+                settings.SetParam(key, tdsystem.GetStrParam(key));
+            }
+            Assert.Equal("Dashed", settings.GetStrParam("TSysLTR6411"));
+            Assert.DoesNotContain("TSysLT6411R", settings.Keys);
+            // Verkställ, back on the settings file.
+            IxdeRoTELESettingsBL.connectToDatabase(GblVal.ixderotelesettingsfilename);
+            IxdeRoTELESettingsBL.saveCurrentSettings(settings);
+            Assert.Equal("Dashed", DLLWraper.GetEnvironment("TSysLT6411R"));
+            Assert.Equal("Dashed", IxdeRoTELESettingsBL.getCurrentSettings().GetStrParam("TSysLTR6411"));
         }
 
         [Fact]
