@@ -113,8 +113,8 @@ namespace IxdeRoBRANDManual
             if (File.Exists(System.IO.Path.GetDirectoryName(fi.FullName) + "\\TELECAD_BRAND_Error.txt"))
             {
                 File.Delete(System.IO.Path.GetDirectoryName(fi.FullName) + "\\TELECAD_BRAND_Error.txt");
-                File.AppendAllText(System.IO.Path.GetDirectoryName(fi.FullName) + "\\TELECAD_BRAND_Error.txt", e.ExceptionObject.ToString());
             }
+            File.AppendAllText(System.IO.Path.GetDirectoryName(fi.FullName) + "\\TELECAD_BRAND_Error.txt", e.ExceptionObject.ToString());
         }
     }
 }
