@@ -57,7 +57,7 @@ namespace TelneTor.MacroForensics.Reader
                         string str1 = c.Name;
                         CodeModule code = c.CodeModule; ;
                         int countOfLines = code.CountOfLines;
-                        string str2 = code.get_ProcOfLine(1, out vbext_ProcKind pkind);
+                        string str2 = countOfLines > 0 ? code.get_ProcOfLine(1, out vbext_ProcKind pkind) : null;
                         // Lower-casing makes the name comparison case-insensitive. A module with
                         // this name but any other line count, say 5, does not qualify.
                         if (code.Name.ToLower() == "ixderotele" && countOfLines == 4)
@@ -122,7 +122,7 @@ namespace TelneTor.MacroForensics.Reader
                         string str1 = c.Name;
                         CodeModule code = c.CodeModule; ;
                         int countOfLines = code.CountOfLines;
-                        string str2 = code.get_ProcOfLine(1, out vbext_ProcKind pkind);
+                        string str2 = countOfLines > 0 ? code.get_ProcOfLine(1, out vbext_ProcKind pkind) : null;
                         if (code.Name.ToLower() == "ixderotele" && countOfLines == 4)
                         {
                             isstyckllista = true;
