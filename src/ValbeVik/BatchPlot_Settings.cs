@@ -2,8 +2,8 @@
  * Static layer between the batch plot tool and the local plot-settings store. Plot settings go
  * through the plot_settings table adapter. Plot selections, column-setting names and their IDs are
  * read and written through DataAccess. All adapters are static fields, created once per process
- * and shared by every call. Bulk insert and save catch exceptions and only write them to debug
- * output, so the caller never sees an exception from them; the other methods let exceptions
+ * and shared by every call. Bulk insert and save write exceptions to debug output and then
+ * pass them on to the caller; the other methods let exceptions
  * through.
  */
 using System;
@@ -33,6 +33,7 @@ namespace ValbeVik
             catch(System.Exception err)
             {
                 System.Diagnostics.Debug.Write(err.Message + " "+ err.StackTrace);
+                throw;
             }
         }
         public static BatchPlot.SettingsList GetPlotSettings()
@@ -54,6 +55,7 @@ namespace ValbeVik
             catch(System.Exception err)
             {
                 System.Diagnostics.Debug.Write(err.Message + " " + err.StackTrace);
+                throw;
             }
         }
         public static void DeletePlotSettings()
