@@ -190,7 +190,7 @@ namespace ValbeVik
                 // means the sixth entry. Cells of other types return their stored text as it is,
                 // so numbers and dates come back as raw numeric text.
                 SharedStringTablePart shareStringPart = excelDoc.WorkbookPart.SharedStringTablePart;
-                string value = cell.CellValue.InnerXml;
+                string value = cell.CellValue.InnerText;
                 if (cell.DataType != null && cell.DataType.Value == CellValues.SharedString)
                 {
                     
@@ -236,11 +236,13 @@ namespace ValbeVik
                 Cell refCell = null;
                 foreach (Cell cell in row.Elements<Cell>())
                 {
-                    // References are compared as case-insensitive text, and the first cell that
+                    // Column letters are compared by length first and then as case-insensitive
+                    // text, and the first cell that
                     // sorts after the new one marks the insertion point: in a row holding B17 and
                     // D17, C17 goes before D17. If no later cell exists, refCell stays null and
                     // InsertBefore appends the new cell at the end.
-                    if (String.Compare(cell.CellReference.Value, cellReference, true) > 0)
+                    string cellColumn = Regex.Replace(cell.CellReference.Value.ToUpper(), "[\\d]", string.Empty);
+                    if (cellColumn.Length > columnName.Length || (cellColumn.Length == columnName.Length && String.Compare(cellColumn, columnName, true) > 0))
                     {
                         refCell = cell;
                         break;

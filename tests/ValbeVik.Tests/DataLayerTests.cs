@@ -275,13 +275,14 @@ namespace ValbeVik.Tests
             // The template holds every mapped cell: reading one it lacks throws.
             Assert.Equal(27, ((DataMap)read.Invoke(null, new object[] { xlsx, new DataMap() })).Count);
 
-            ExcelDataBL.UpdateExcelData(xlsx, Map("BLANKETTYP", "KABELLISTA A3", "RIT", "AB", "INNH1", "Plan 1"));
+            ExcelDataBL.UpdateExcelData(xlsx, Map("BLANKETTYP", "KABELLISTA A3", "RIT", "AB", "INNH1", "Plan 1", "INNH3", "Rum <1> & 2"));
 
             DataMap data = (DataMap)read.Invoke(null, new object[] { xlsx, new DataMap() });
             Assert.Equal("KABELLISTA", data.GetStrParam("BLANKETTYP"));
             Assert.Equal("AB", data.GetStrParam("RIT"));
             Assert.Equal("Plan 1", data.GetStrParam("INNH1"));
             Assert.Equal(string.Empty, data.GetStrParam("INNH2"));
+            Assert.Equal("Rum <1> & 2", data.GetStrParam("INNH3"));
             Assert.Equal(27, data.Count);
         }
 
