@@ -62,8 +62,12 @@ namespace ValbeVik
 
             NetworkInterface SelectedNetworkInterface = NIC[selectedNICIndex];
             IPv4InterfaceStatistics InterfaceNetworkStatistics = SelectedNetworkInterface.GetIPv4Statistics();
-            int NICBytesSentSpeed = (int)(InterfaceNetworkStatistics.BytesSent / 1024);
-            int NICBytesReceivedSpeed = (int)(InterfaceNetworkStatistics.BytesReceived / 1024);
+            long startBytesSent = InterfaceNetworkStatistics.BytesSent;
+            long startBytesReceived = InterfaceNetworkStatistics.BytesReceived;
+            Thread.Sleep(1000);
+            InterfaceNetworkStatistics = SelectedNetworkInterface.GetIPv4Statistics();
+            int NICBytesSentSpeed = (int)((InterfaceNetworkStatistics.BytesSent - startBytesSent) / 1024);
+            int NICBytesReceivedSpeed = (int)((InterfaceNetworkStatistics.BytesReceived - startBytesReceived) / 1024);
 
             string speed = SelectedNetworkInterface.Speed.ToString();
 
