@@ -1957,6 +1957,7 @@ namespace ValbeVik
             SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
             DataTable table = new DataTable();
             adapter.Fill(table);
+            excCon.Close();
 
             if (table.Rows.Count == 0)
             {
@@ -2008,6 +2009,7 @@ namespace ValbeVik
             SQLiteDataAdapter adapter = new SQLiteDataAdapter(command);
             DataTable table = new DataTable();
             adapter.Fill(table);
+            excCon.Close();
 
             if (table.Rows.Count == 0)
             {
