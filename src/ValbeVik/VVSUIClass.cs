@@ -466,6 +466,7 @@ namespace ValbeVik
                             opewithvalues.Add(openwith.GetValue(n).ToString());
                         }
                     }
+                    openwith.Close();
                     if (opewithvalues.Count > 0)
                     {
                         using (IxdeRoBRANDManual.frmOpenWith f_with = new IxdeRoBRANDManual.frmOpenWith())
@@ -549,6 +550,7 @@ namespace ValbeVik
                     // GetValue(null) reads the key's default value. A missing subkey or value
                     // throws here and becomes false.
                     dType = sk.GetValue(null).ToString();
+                    sk.Close();
                 }
                 catch
                 {
