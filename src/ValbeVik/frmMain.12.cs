@@ -86,6 +86,7 @@ namespace ValbeVik
                     var error = "Fel. Fil(er) saknas ";
                     SecureApp.frmInvalidFiles f = new SecureApp.frmInvalidFiles(error, filenotfound.ToArray());
                     var fdg = f.ShowDialog();
+                    f.Dispose();
                 }
                 if (foundinvalidfiles)
                 {
@@ -441,6 +442,7 @@ namespace ValbeVik
             // CheckedItems are read after ShowDialog returns. This still works because the form is
             // hidden on close, not disposed.
             checklist = combo.CheckedItems.Cast<string>().ToList();
+            inputBox.Dispose();
             return result;
         }
         /// <summary>
@@ -504,6 +506,7 @@ namespace ValbeVik
             // the user cancels.
             DialogResult result = inputBox.ShowDialog();
             checklist = combo.CheckedItems.Cast<string>().ToList();
+            inputBox.Dispose();
             return result;
         }
         /// <summary>
@@ -590,6 +593,7 @@ namespace ValbeVik
             // the form carries that name. The text may be typed rather than picked from the list.
             System.Windows.Forms.Control ctr = inputBox.Controls.Find("SettingName",true)[0];
             input = ctr.Text;
+            inputBox.Dispose();
             return result;
         }
         /// <summary>
