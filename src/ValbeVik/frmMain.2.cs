@@ -5,7 +5,7 @@
  * saved settings maps into GblVal. From those it decides which tab and which system button to
  * restore, fills every line type and text style drop-down from the CAD program, and pushes the
  * saved values into the controls. Change handlers on the ten system settings panels are attached
- * only after the values are loaded, and formloaded is set true right after that. When no active
+ * once, in the last pass, after the values are loaded, and formloaded is set true right after that. When no active
  * project is to be loaded, the whole routine runs a second time, once only, guarded by
  * formloadcount.
  */
@@ -102,6 +102,7 @@ namespace ValbeVik
                 richTextBox1.AppendText("\n");
                 richTextBox1.AppendText(GblVal.productcaption + " is not Registered");
             }
+            RegDefaults.Close();
             LoadOBJEKT();
             // Each entry carries a sort key, the shown text and the stored code. Several
             // descriptions share one code, so the selected value alone does not tell which
@@ -537,9 +538,12 @@ namespace ValbeVik
 
 
 
-            // Handlers are attached after all values are loaded, so the first pass's filling does
-            // not raise SysName_TextChanged. Panels 1 to 5 also hook SelectedIndexChanged on their
-            // four line type combos; panels 6 to 10 hook TextChanged only.
+            // Handlers are attached once, in the last pass, after all values are loaded, so no
+            // pass's filling raises SysName_TextChanged. Panels 1 to 5 also hook
+            // SelectedIndexChanged on their four line type combos; panels 6 to 10 hook TextChanged
+            // only.
+            if (GblVal.loadActiveProject || formloadcount != 0)
+            {
             systemSettings1.TSysName.TextChanged += SysName_TextChanged;
             systemSettings1.TSysCol.TextChanged += SysName_TextChanged;
             systemSettings1.TSysLT.TextChanged += SysName_TextChanged;
@@ -642,6 +646,7 @@ namespace ValbeVik
             systemSettings10.TLayCol.TextChanged += SysName_TextChanged;
             systemSettings10.TLayLT.TextChanged += SysName_TextChanged;
             systemSettings10.TLayDetD.TextChanged += SysName_TextChanged;
+            }
 
             EnableFilter();
             ForetagControl();
@@ -656,11 +661,13 @@ namespace ValbeVik
                 try
                 {
                     XmlSerializer serializ = new XmlSerializer(typeof(BLANKETTYPS));
-                    TextReader reader = new StreamReader(iutility.GblVal.AppPath + "\\" +
-                                                         GblVal.IxdeRoTELE_BlankettList);
-                    object obj = serializ.Deserialize(reader);
-                    XmlData = (BLANKETTYPS)obj;
-                    reader.Close();
+                    using (TextReader reader = new StreamReader(iutility.GblVal.AppPath + "\\" +
+                                                         GblVal.IxdeRoTELE_BlankettList))
+                    {
+                        object obj = serializ.Deserialize(reader);
+                        XmlData = (BLANKETTYPS)obj;
+                        reader.Close();
+                    }
                 }
                 catch (System.Exception ex12)
                 {
