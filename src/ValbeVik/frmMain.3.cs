@@ -222,10 +222,10 @@ namespace ValbeVik
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     var de = new System.IO.FileInfo(dlg.FileName);
-                    // The name is the file name with every ".sqlite" removed, so Ab.sqlite gives
+                    // The name is the file name without its extension, so Ab.sqlite gives
                     // Ab. The file path is then rebuilt from folder and name instead of being
                     // taken from the dialog.
-                    PROJECT_NAME.Text = de.Name.Replace(".sqlite",String.Empty);
+                    PROJECT_NAME.Text = System.IO.Path.GetFileNameWithoutExtension(de.Name);
                     this.PROJECT_PATH.Text = de.Directory.FullName;
                     this.PROJECT_PATHD.Text = de.Directory.FullName;
 
