@@ -34,7 +34,8 @@ namespace ValbeVik
             // runs.
             if (!(radioGallande.Checked || radioTidigare.Checked))
             {
-                MessageBox.Show("Projekterings struktur är ej vald. Välj ver 6 Gällande standard eller ver. 5 Gamla standarden.", GblVal.productcaption);
+                if (TabControl1.SelectedIndex != 0)
+                    MessageBox.Show("Projekterings struktur är ej vald. Välj ver 6 Gällande standard eller ver. 5 Gamla standarden.", GblVal.productcaption);
                 // Sends the user back to the first tab, where the standard is chosen.
                 TabControl1.SelectedIndex = 0;
                 Cursor = Cursors.Arrow;
@@ -131,13 +132,15 @@ namespace ValbeVik
                     // placeholder has a null ValueMember, so selecting it leaves SelectedValue
                     // null and nothing is remembered.
                     var temp = -1;
+                    string tempName = null;
                     if (BLANKETTYPList.DataSource != null)
                     {
                         var blanketTyp = (BLANKETTYP)BLANKETTYPList.SelectedItem;
                         if (blanketTyp != null && BLANKETTYPList.SelectedValue != null)
                         {
                             // Both standards keep the index in the same way; the selection is
-                            // restored later by position, not by value.
+                            // restored later by position when that entry keeps its display
+                            // name, otherwise by display name.
                             if (radioGallande.Checked)
                             {
                                 temp = BLANKETTYPList.SelectedIndex;
@@ -146,6 +149,7 @@ namespace ValbeVik
                             {
                                 temp = BLANKETTYPList.SelectedIndex;
                             }
+                            tempName = blanketTyp.DisplayMember;
                         }
                     }
 
@@ -274,9 +278,15 @@ namespace ValbeVik
                             // elsewhere. It is reloaded from disk on every switch to tab 1.
                             var xmlSerializer = new XmlSerializer(typeof(BLANKETTYPS));
                             TextReader textReader = new StreamReader(iutility.GblVal.AppPath + "\\" + GblVal.IxdeRoTELE_BlankettList);
-                            var deserialized = xmlSerializer.Deserialize(textReader);
-                            XmlData = (BLANKETTYPS)deserialized;
-                            textReader.Close();
+                            try
+                            {
+                                var deserialized = xmlSerializer.Deserialize(textReader);
+                                XmlData = (BLANKETTYPS)deserialized;
+                            }
+                            finally
+                            {
+                                textReader.Close();
+                            }
 
                             // Each configured entry belongs to exactly one standard through its
                             // IsTidigare flag, so only the entries for the active standard are
@@ -310,6 +320,10 @@ namespace ValbeVik
                     // Skips restoring when the old index equals the new last index, so the "create
                     // your own form" entry is never reselected automatically. For example, with 50
                     // items an old index of 5 is restored, while an old index of 49 is not.
+                    if (temp != -1 && (temp >= typeList.Count || typeList[temp].DisplayMember != tempName))
+                    {
+                        temp = typeList.FindIndex(b => b.DisplayMember == tempName);
+                    }
                     if (temp != -1 && (temp != BLANKETTYPList.Items.Count - 1))
                     {
                         try
