@@ -551,14 +551,15 @@ namespace ValbeVik {
 
         /// <summary>
         /// A double click on a SearchPath cell of a data row opens the search path change. Any
-        /// other cell edits the title-block data of the selected drawings, through the normal or
-        /// the TELEREG variant depending on IS_DWG_FROM_TELEREG. RowIndex above -1 leaves out the
-        /// header row, and the NewRowIndex check leaves out the empty append row.
+        /// other data-row cell edits the title-block data of the selected drawings, when any are
+        /// selected, through the normal or the TELEREG variant depending on IS_DWG_FROM_TELEREG.
+        /// RowIndex above -1 leaves out the header row, and the NewRowIndex check leaves out the
+        /// empty append row.
         /// </summary>
         private void DrawingList_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
             if ((e.ColumnIndex == DrawingList.Columns["SearchPath"].Index) && e.RowIndex > -1 && e.RowIndex != DrawingList.NewRowIndex) {
                 changeSearchPath(true);
-            } else {
+            } else if (e.RowIndex > -1 && DrawingList.SelectedRows.Count > 0) {
                 List<int> lkeys = new List<int>();
                 if(!DataAccess.IS_DWG_FROM_TELEREG()) {
                     lkeys = DrawingList_CellDoubleClick();
