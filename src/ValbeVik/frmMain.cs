@@ -450,6 +450,8 @@ namespace ValbeVik
             IntPtr desktop = g.GetHdc();
             int LogicalScreenHeight = GetDeviceCaps(desktop, (int)10);
             int LogicalScreenWidth = GetDeviceCaps(desktop, (int)8);
+            g.ReleaseHdc(desktop);
+            g.Dispose();
             // The width comes first in the text, as in "1920 x 1080", even though the height is
             // queried first.
             return LogicalScreenWidth.ToString() + " x " + LogicalScreenHeight.ToString();
@@ -472,6 +474,8 @@ namespace ValbeVik
                 int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)117);
                 int PhysicalScreenWidth = GetDeviceCaps(desktop, (int)118);
                 int LOGPIXELSX = GetDeviceCaps(desktop, (int)90);
+                g.ReleaseHdc(desktop);
+                g.Dispose();
 
                 // Float division keeps the fraction, so 2160 over 1440 gives 1.5.
                 float ScreenScalingFactor = (float)PhysicalScreenHeight / (float)LogicalScreenHeight;
