@@ -75,11 +75,14 @@ namespace ValbeVik
                 ControlPaint.DrawButton(e.Graphics, btnArea, ButtonState.Normal);
 
                 //Make the text in the button middle aligned to look better
-                StringFormat sf = new StringFormat();
-                sf.Alignment = StringAlignment.Center;
+                using (StringFormat sf = new StringFormat())
+                using (SolidBrush textBrush = new SolidBrush(e.CellStyle.ForeColor))
+                {
+                    sf.Alignment = StringAlignment.Center;
 
-                //Draw the text on the button
-                e.Graphics.DrawString("...", e.CellStyle.Font, new SolidBrush(e.CellStyle.ForeColor), btnArea, sf);
+                    //Draw the text on the button
+                    e.Graphics.DrawString("...", e.CellStyle.Font, textBrush, btnArea, sf);
+                }
                 // Setting Handled keeps the grid from painting the cell again on top of the custom
                 // drawing.
                 e.Handled = true;
@@ -274,9 +277,10 @@ namespace ValbeVik
                 lblSFQuestion.Visible = false;
             }
 
-            // The stored text is parsed with Convert.ToBoolean, which accepts only "True" or
-            // "False" in any case. The result is copied into GblVal.TKOPPLAChecked.
-            TKOPPLA.Checked = Convert.ToBoolean(GblVal.CurrentProperties["TKOPPLA"].ToString());
+            // The stored text is parsed with bool.TryParse, which accepts only "True" or
+            // "False" in any case; a missing or other value leaves the box unchecked. The result
+            // is copied into GblVal.TKOPPLAChecked.
+            TKOPPLA.Checked = bool.TryParse(Convert.ToString(GblVal.CurrentProperties["TKOPPLA"]), out bool tkopplaValue) && tkopplaValue;
 
             if (TKOPPLA.Checked)
             {
