@@ -491,7 +491,7 @@ namespace ValbeVik {
                 if (this.radioGallande.Checked) {
                     newdwgfileinfo = new FileInfo(new FileInfo(GblVal.CurrentProjectPath).Directory.FullName + "\\" + selecteddrawingfilename.Replace("&EPB", "&EQA").Replace("&EAA", "&EQA").Replace("&EAB", "&EQA").Replace("&EBS", "&EQA").Replace("&EDA", "&EQA").Replace("&EDC", "&EQA").Replace("&EFA", "&EQA").Replace("&EFB", "&EQA").Replace("&EFE", "&EQA").Replace("&ELU", "&EQA").Replace("&EFF", "&EQA").Replace("&EFS", "&EQA").Replace("&EFT", "&EQA").Replace("&ELD", "&EQA").Replace("&ELH", "&EQA").Replace("&EMA", "&EQA").Replace("&EMB", "&EQA"));
                 } else {
-                    newdwgfileinfo = new FileInfo(new FileInfo(GblVal.CurrentProjectPath).Directory.FullName + "\\" + selecteddrawingfilename.Replace(".dwg", this.txtPROVP.Text + ".dwg"));
+                    newdwgfileinfo = new FileInfo(new FileInfo(GblVal.CurrentProjectPath).Directory.FullName + "\\" + selecteddrawingfilename.Substring(0, selecteddrawingfilename.Length - 4) + this.txtPROVP.Text + selecteddrawingfilename.Substring(selecteddrawingfilename.Length - 4));
                 }
                 FileInfo templatedwgfileinfo = new FileInfo(iutility.GblVal.AppPath + "\\" + BLANKETTYP + ".dwg");
                 // An existing target is overwritten only if the user agrees. An IOException while
