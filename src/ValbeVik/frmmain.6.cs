@@ -754,14 +754,17 @@ namespace ValbeVik
 			// Sets Standard on the selected object itself, so the list item keeps "new" or "old"
 			// after this call.
 			OBJEKT ss = (OBJEKT)OBJEKT.SelectedItem;
-			ss.Standard = radioGallande.Checked ? "new" : "old";
-			dataMapblock.SetParam("OBJEKTStandard", ss.Standard);
+			if (ss != null)
+			{
+				ss.Standard = radioGallande.Checked ? "new" : "old";
+			}
+			dataMapblock.SetParam("OBJEKTStandard", radioGallande.Checked ? "new" : "old");
 
 			#endregion "OBJEKTStandard"
 
-			dataMapblock.SetParam("OBJEKTDisplayMember", ((OBJEKT)OBJEKT.SelectedItem).HiddenDisplayMember);
+			dataMapblock.SetParam("OBJEKTDisplayMember", ss != null ? ss.HiddenDisplayMember : string.Empty);
 
-			if (((OBJEKT)OBJEKT.SelectedItem).ValueMember != null)
+			if (ss != null && ss.ValueMember != null)
 			{
 				dataMapblock.SetParam("OBJEKTValueMember", ((OBJEKT)OBJEKT.SelectedItem).ValueMember);
 			}
@@ -1000,14 +1003,17 @@ namespace ValbeVik
 			#region "OBJEKTStandard"
 
 			OBJEKT ss = (OBJEKT)OBJEKT.SelectedItem;
-			ss.Standard = radioGallande.Checked ? "new" : "old";
-			dataMapblock.SetParam("OBJEKTStandard", ss.Standard);
+			if (ss != null)
+			{
+				ss.Standard = radioGallande.Checked ? "new" : "old";
+			}
+			dataMapblock.SetParam("OBJEKTStandard", radioGallande.Checked ? "new" : "old");
 
 			#endregion "OBJEKTStandard"
 
-			dataMapblock.SetParam("OBJEKTDisplayMember", ((OBJEKT)OBJEKT.SelectedItem).HiddenDisplayMember);
+			dataMapblock.SetParam("OBJEKTDisplayMember", ss != null ? ss.HiddenDisplayMember : string.Empty);
 
-			if (((OBJEKT)OBJEKT.SelectedItem).ValueMember != null)
+			if (ss != null && ss.ValueMember != null)
 			{
 				dataMapblock.SetParam("OBJEKTValueMember", ((OBJEKT)OBJEKT.SelectedItem).ValueMember);
 			}
