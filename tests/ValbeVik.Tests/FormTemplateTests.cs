@@ -14,7 +14,7 @@ using Xunit;
 
 namespace ValbeVik.Tests
 {
-    /// <summary>Own form templates (job E9): frmAddBlanket, its list file and OpenWorkbook.</summary>
+    /// <summary>Own form templates: frmAddBlanket, its list file and OpenWorkbook.</summary>
     [Collection("GblVal")]
     public class FormTemplateTests
     {

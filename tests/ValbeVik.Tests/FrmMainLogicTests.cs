@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ValbeVik.Tests
 {
-    /// <summary>The logic under the main window's jobs: drawing sync (M16), settings push (M20), search (M10).</summary>
+    /// <summary>The logic under the main window's jobs: drawing sync, settings push, search.</summary>
     [Collection("GblVal")]
     public class FrmMainLogicTests : TestFolder
     {
