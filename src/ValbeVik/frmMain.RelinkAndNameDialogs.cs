@@ -42,7 +42,7 @@ namespace ValbeVik
                 var folderpath = dlg.SelectedPath;
                 var filenotfound = new List<FileInfo>();
                 var filefound = new List<FileInfo>();
-                var foundinvalidfiles = false;
+                var foundfiles = false;
                 var sqlarray = new List<string>();
                 foreach (DataGridViewRow selectedrow in this.DrawingList.SelectedRows)
                 {
@@ -69,10 +69,9 @@ namespace ValbeVik
                         DataAccess.UpdateDrawingPath(newfile, dwg_lkey);
                         var sqlarr = DataAccess.getSQLUpdateDrawingPath(newfile, dwg_lkey);
                         sqlarray.AddRange(sqlarr);
-                        // Despite its name, this flag becomes true when at least one file was
-                        // found, and it is what drives the drawing update, progress form and
-                        // reload below.
-                        foundinvalidfiles = true;
+                        // This flag becomes true when at least one file was found, and it is
+                        // what drives the drawing update, progress form and reload below.
+                        foundfiles = true;
                         i++;
                     }
                 }
@@ -88,7 +87,7 @@ namespace ValbeVik
                     var fdg = f.ShowDialog();
                     f.Dispose();
                 }
-                if (foundinvalidfiles)
+                if (foundfiles)
                 {
                     // The log path is reset and any old log deleted, so a log present after the
                     // loop can only have been written during this run.
@@ -152,7 +151,7 @@ namespace ValbeVik
                 var folderpath = dlg.SelectedPath;
                 var filenotfound = new List<FileInfo>();
                 var filefound = new List<FileInfo>();
-                var foundinvalidfiles = false;
+                var foundfiles = false;
                 var sqlarray = new List<string>();
                 foreach (DataGridViewRow selectedrow in this.DrawingList.SelectedRows)
                 {
@@ -177,12 +176,12 @@ namespace ValbeVik
                         DataAccess.UpdateDrawingPath(newfile, dwg_lkey);
                         var sqlarr = DataAccess.getSQLUpdateDrawingPath(newfile, dwg_lkey);
                         sqlarray.AddRange(sqlarr);
-                        foundinvalidfiles = true;
+                        foundfiles = true;
                         i++;
                     }
                 }
                 DataAccess.updateDrawingDataMSql(sqlarray);
-                if (foundinvalidfiles)
+                if (foundfiles)
                 {
                     // Deleting the previous log here is what lets the File.Exists check at the end
                     // open only entries from this run.
@@ -230,7 +229,7 @@ namespace ValbeVik
            
             var filenotfound = new List<FileInfo>();
             var filefound = new List<FileInfo>();
-            var foundinvalidfiles = false;
+            var foundfiles = false;
             // Selects every row first, so the loop below sees the whole grid. The selection is
             // still all rows when the method returns.
             DrawingList.SelectAll();
@@ -260,7 +259,7 @@ namespace ValbeVik
                     DataAccess.UpdateDrawingPath(newfile, dwg_lkey);
                     var sqlarr = DataAccess.getSQLUpdateDrawingPath(newfile, dwg_lkey);
                     sqlarray.AddRange(sqlarr);
-                    foundinvalidfiles = true;
+                    foundfiles = true;
                     i++;
                 }
 
@@ -270,7 +269,7 @@ namespace ValbeVik
             DataAccess.updateDrawingDataMSql(sqlarray);
             // The progress form and grid reload run only if at least one default-folder file
             // existed.
-            if (foundinvalidfiles)
+            if (foundfiles)
             {
                 
                 using (var f = new frmChangePathProgress())
@@ -296,7 +295,7 @@ namespace ValbeVik
                 var folderpath = dlg.SelectedPath;
                 var filenotfound = new List<FileInfo>();
                 var filefound = new List<FileInfo>();
-                var foundinvalidfiles = false;
+                var foundfiles = false;
                 var sqlarray = new List<string>();
                 foreach (DataGridViewRow selectedrow in this.DrawingList.SelectedRows)
                 {
@@ -319,12 +318,12 @@ namespace ValbeVik
                         DataAccess.UpdateDrawingPath(newfile, dwg_lkey);
                         var sqlarr = DataAccess.getSQLUpdateDrawingPath(newfile, dwg_lkey);
                         sqlarray.AddRange(sqlarr);
-                        foundinvalidfiles = true;
+                        foundfiles = true;
                         i++;
                     }
                 }
                 DataAccess.updateDrawingDataMSql(sqlarray);
-                if (foundinvalidfiles)
+                if (foundfiles)
                 {
                     using (var f = new frmChangePathProgress())
                     {
