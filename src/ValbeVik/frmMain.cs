@@ -400,15 +400,12 @@ namespace ValbeVik
         public string getAvailableRAM()
         {
             Microsoft.VisualBasic.Devices.ComputerInfo ci = new Microsoft.VisualBasic.Devices.ComputerInfo();
-            // TotalPhysicalMemory is already a ulong, so the round trip through a string gives
-            // back the same byte count.
-            ulong mem = ulong.Parse(ci.TotalPhysicalMemory.ToString());
+            ulong mem = ci.TotalPhysicalMemory;
             // 1024*1024*1024 is 1073741824, which fits in an int, and dividing the ulong by it is
             // integer division, so the result is cut off, not rounded. For example, 17179869184
             // bytes gives "16 GB", 8.5 GB of memory gives "8 GB" and anything under 1 GB gives "0
             // GB".
-            string sram = ((mem / (1024 * 1024 * 1024)).ToString() + " GB").ToString();
-            return sram;
+            return (mem / (1024 * 1024 * 1024)).ToString() + " GB";
         }
 
         /// <summary>
@@ -425,12 +422,11 @@ namespace ValbeVik
             // AvailableFreeSpace is the space open to the current user, so it reflects disk
             // quotas, unlike TotalFreeSpace. Dividing by 1073741824.0 in double keeps the
             // fraction; for example, 53687091200 bytes gives 50.0.
-            double availableFreeSpace = ((double)dirinf.AvailableFreeSpace) * 1.0 / (1073741824.0);
+            double availableFreeSpace = dirinf.AvailableFreeSpace / 1073741824.0;
             // The 0.00 format rounds to two decimal places and uses the current culture's decimal
             // separator. So 50.0 prints as 50.00 GB, or as 50,00 GB under a culture that uses a
             // comma.
-            string sram = (string.Format("{0:0.00}", availableFreeSpace) + " GB").ToString();
-            return sram;
+            return string.Format("{0:0.00}", availableFreeSpace) + " GB";
         }
 
         /// <summary>
@@ -448,8 +444,8 @@ namespace ValbeVik
         {
             Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             IntPtr desktop = g.GetHdc();
-            int LogicalScreenHeight = GetDeviceCaps(desktop, (int)10);
-            int LogicalScreenWidth = GetDeviceCaps(desktop, (int)8);
+            int LogicalScreenHeight = GetDeviceCaps(desktop, 10);
+            int LogicalScreenWidth = GetDeviceCaps(desktop, 8);
             g.ReleaseHdc(desktop);
             g.Dispose();
             // The width comes first in the text, as in "1920 x 1080", even though the height is
@@ -469,11 +465,11 @@ namespace ValbeVik
                 Graphics g = Graphics.FromHwnd(IntPtr.Zero);
                 IntPtr desktop = g.GetHdc();
 
-                int LogicalScreenHeight = GetDeviceCaps(desktop, (int)10);
-                int LogicalScreenWidth = GetDeviceCaps(desktop, (int)8);
-                int PhysicalScreenHeight = GetDeviceCaps(desktop, (int)117);
-                int PhysicalScreenWidth = GetDeviceCaps(desktop, (int)118);
-                int LOGPIXELSX = GetDeviceCaps(desktop, (int)90);
+                int LogicalScreenHeight = GetDeviceCaps(desktop, 10);
+                int LogicalScreenWidth = GetDeviceCaps(desktop, 8);
+                int PhysicalScreenHeight = GetDeviceCaps(desktop, 117);
+                int PhysicalScreenWidth = GetDeviceCaps(desktop, 118);
+                int LOGPIXELSX = GetDeviceCaps(desktop, 90);
                 g.ReleaseHdc(desktop);
                 g.Dispose();
 
