@@ -1948,7 +1948,7 @@ namespace ValbeVik
         public static string[] PlotSelectionReadColumnSaveNames(string tablename, string projectfilename)
         {
             FileInfo sqlitedbfilename = new FileInfo(projectfilename);
-            if (!TableExists(tablename, sqlitedbfilename)) return new string[0]; ;
+            if (!TableExists(tablename, sqlitedbfilename)) return new string[0];
             string sql = "select distinct(col_fsname) from " + tablename;
             string SourceConstr = "Data Source=" + sqlitedbfilename.FullName + ";Version=3;";
             SQLiteConnection excCon = new SQLiteConnection(SourceConstr);
@@ -1963,7 +1963,7 @@ namespace ValbeVik
             {
                 return new string[0];
             }
-            return table.Rows.Cast<DataRow>().Select<DataRow, string>(row => row[0].ToString()).ToArray(); ;
+            return table.Rows.Cast<DataRow>().Select<DataRow, string>(row => row[0].ToString()).ToArray();
         }
 
         /// <summary>
@@ -2000,7 +2000,7 @@ namespace ValbeVik
         public static string[] PlotReadColumnSaveNames(string tablename)
         {
             FileInfo sqlitedbfilename = new FileInfo(GblVal.ixderotelesettingsfilename);
-            if (!TableExists(tablename, sqlitedbfilename)) return new string[0]; ;
+            if (!TableExists(tablename, sqlitedbfilename)) return new string[0];
             string sql = "select distinct(col_fsname) from " + tablename;
             string SourceConstr = "Data Source=" + sqlitedbfilename.FullName + ";Version=3;";
             SQLiteConnection excCon = new SQLiteConnection(SourceConstr);
@@ -2015,7 +2015,7 @@ namespace ValbeVik
             {
                 return new string[0];
             }
-            return table.Rows.Cast<DataRow>().Select<DataRow, string>(row => row[0].ToString()).ToArray(); ;
+            return table.Rows.Cast<DataRow>().Select<DataRow, string>(row => row[0].ToString()).ToArray();
         }
         /// <summary>
         /// Clears the read-only attribute first on the folder, then on the file, keeping other

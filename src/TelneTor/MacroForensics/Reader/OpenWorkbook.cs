@@ -55,7 +55,7 @@ namespace TelneTor.MacroForensics.Reader
                     if (c != null)
                     {
                         string str1 = c.Name;
-                        CodeModule code = c.CodeModule; ;
+                        CodeModule code = c.CodeModule;
                         int countOfLines = code.CountOfLines;
                         string str2 = countOfLines > 0 ? code.get_ProcOfLine(1, out vbext_ProcKind pkind) : null;
                         // Lower-casing makes the name comparison case-insensitive. A module with
@@ -120,7 +120,7 @@ namespace TelneTor.MacroForensics.Reader
                     if (c != null)
                     {
                         string str1 = c.Name;
-                        CodeModule code = c.CodeModule; ;
+                        CodeModule code = c.CodeModule;
                         int countOfLines = code.CountOfLines;
                         string str2 = countOfLines > 0 ? code.get_ProcOfLine(1, out vbext_ProcKind pkind) : null;
                         if (code.Name.ToLower() == "ixderotele" && countOfLines == 4)
