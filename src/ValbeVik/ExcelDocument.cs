@@ -237,10 +237,9 @@ namespace ValbeVik
                 foreach (Cell cell in row.Elements<Cell>())
                 {
                     // Column letters are compared by length first and then as case-insensitive
-                    // text, and the first cell that
-                    // sorts after the new one marks the insertion point: in a row holding B17 and
-                    // D17, C17 goes before D17. If no later cell exists, refCell stays null and
-                    // InsertBefore appends the new cell at the end.
+                    // text, and the first cell that sorts after the new one marks the insertion
+                    // point: in a row holding B17 and AA17, C17 goes before AA17. If no later cell
+                    // exists, refCell stays null and InsertBefore appends the new cell at the end.
                     string cellColumn = Regex.Replace(cell.CellReference.Value.ToUpper(), "[\\d]", string.Empty);
                     if (cellColumn.Length > columnName.Length || (cellColumn.Length == columnName.Length && String.Compare(cellColumn, columnName, true) > 0))
                     {
