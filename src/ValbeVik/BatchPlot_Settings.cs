@@ -3,8 +3,7 @@
  * through the plot_settings table adapter. Plot selections, column-setting names and their IDs are
  * read and written through DataAccess. All adapters are static fields, created once per process
  * and shared by every call. Bulk insert and save write exceptions to debug output and then
- * pass them on to the caller; the other methods let exceptions
- * through.
+ * pass them on to the caller; the other methods let exceptions through.
  */
 using System;
 using System.Collections.Generic;
