@@ -131,8 +131,8 @@ namespace ValbeVik
                     // after rebinding, with -1 meaning nothing to restore. The "Välj..."
                     // placeholder has a null ValueMember, so selecting it leaves SelectedValue
                     // null and nothing is remembered.
-                    var temp = -1;
-                    string tempName = null;
+                    var previousIndex = -1;
+                    string previousName = null;
                     if (BLANKETTYPList.DataSource != null)
                     {
                         var blanketTyp = (BLANKETTYP)BLANKETTYPList.SelectedItem;
@@ -143,13 +143,13 @@ namespace ValbeVik
                             // name, otherwise by display name.
                             if (radioGallande.Checked)
                             {
-                                temp = BLANKETTYPList.SelectedIndex;
+                                previousIndex = BLANKETTYPList.SelectedIndex;
                             }
                             if (radioTidigare.Checked)
                             {
-                                temp = BLANKETTYPList.SelectedIndex;
+                                previousIndex = BLANKETTYPList.SelectedIndex;
                             }
-                            tempName = blanketTyp.DisplayMember;
+                            previousName = blanketTyp.DisplayMember;
                         }
                     }
 
@@ -320,18 +320,18 @@ namespace ValbeVik
                     // Skips restoring when the old index equals the new last index, so the "create
                     // your own form" entry is never reselected automatically. For example, with 50
                     // items an old index of 5 is restored, while an old index of 49 is not.
-                    if (temp != -1 && (temp >= typeList.Count || typeList[temp].DisplayMember != tempName))
+                    if (previousIndex != -1 && (previousIndex >= typeList.Count || typeList[previousIndex].DisplayMember != previousName))
                     {
-                        temp = typeList.FindIndex(b => b.DisplayMember == tempName);
+                        previousIndex = typeList.FindIndex(b => b.DisplayMember == previousName);
                     }
-                    if (temp != -1 && (temp != BLANKETTYPList.Items.Count - 1))
+                    if (previousIndex != -1 && (previousIndex != BLANKETTYPList.Items.Count - 1))
                     {
                         try
                         {
                             // If the old index is past the end of the new list, the setter throws
                             // ArgumentOutOfRangeException. The empty catch drops it, and the combo
                             // keeps the selection it got when the list was bound.
-                            BLANKETTYPList.SelectedIndex = temp;
+                            BLANKETTYPList.SelectedIndex = previousIndex;
                         }
                         catch (Exception)
                         {
