@@ -766,7 +766,7 @@ namespace ValbeVik
 
 			if (ss != null && ss.ValueMember != null)
 			{
-				dataMapblock.SetParam("OBJEKTValueMember", ((OBJEKT)OBJEKT.SelectedItem).ValueMember);
+				dataMapblock.SetParam("OBJEKTValueMember", ss.ValueMember);
 			}
 			else
 			{
@@ -1015,7 +1015,7 @@ namespace ValbeVik
 
 			if (ss != null && ss.ValueMember != null)
 			{
-				dataMapblock.SetParam("OBJEKTValueMember", ((OBJEKT)OBJEKT.SelectedItem).ValueMember);
+				dataMapblock.SetParam("OBJEKTValueMember", ss.ValueMember);
 			}
 			else
 			{

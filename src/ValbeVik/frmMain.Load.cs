@@ -5,9 +5,9 @@
  * saved settings maps into GblVal. From those it decides which tab and which system button to
  * restore, fills every line type and text style drop-down from the CAD program, and pushes the
  * saved values into the controls. Change handlers on the ten system settings panels are attached
- * once, in the last pass, after the values are loaded, and formloaded is set true right after that. When no active
- * project is to be loaded, the whole routine runs a second time, once only, guarded by
- * formloadcount.
+ * once, in the last pass, after the values are loaded, and formloaded is set true right after
+ * that. When no active project is to be loaded, the whole routine runs a second time, once only,
+ * guarded by formloadcount.
  */
 #region
 
@@ -666,7 +666,6 @@ namespace ValbeVik
                     {
                         object obj = serializ.Deserialize(reader);
                         XmlData = (BLANKETTYPS)obj;
-                        reader.Close();
                     }
                 }
                 catch (System.Exception ex12)
