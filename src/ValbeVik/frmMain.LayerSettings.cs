@@ -476,7 +476,7 @@ namespace ValbeVik
 
         /// <summary>
         /// Opens frmRename for the selected row's dwg_lkey. On OK, it saves the form data and then
-        /// renames both the database record and the file on disk. The new path is in the old file's
+        /// renames both the file on disk and the database record. The new path is in the old file's
         /// folder and is built from the form's lblDokumentbeteckningnew value plus ".dwg". For
         /// example, "C:\P\A.dwg" with new designation "B" becomes "C:\P\B.dwg".
         /// </summary>
@@ -497,12 +497,12 @@ namespace ValbeVik
                         // which is the source of the move.
                         string fromfile = Convert.ToString(DataAccess.GetDrawingDataRow(fm.SelectedDwgLkey).Rows[0][1]);
                         FileInfo tofl = new FileInfo(new FileInfo(fromfile).Directory.FullName + "\\" + fm.Formdata.GetStrParam("lblDokumentbeteckningnew") + ".dwg");
-                        // The database record gets the new name before the file is moved. If
-                        // File.Move fails, the error is shown and the record keeps the new name.
-                        DataAccess.RenameDrawing(tofl, fm.SelectedDwgLkey);
+                        // The database record gets the new name only after the file is moved. If
+                        // File.Move fails, the error is shown and the record keeps the old name.
                         try
                         {
                             File.Move(fromfile, tofl.FullName);
+                            DataAccess.RenameDrawing(tofl, fm.SelectedDwgLkey);
                         }
                         catch (Exception exrenname)
                         {
