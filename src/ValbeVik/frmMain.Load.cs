@@ -128,7 +128,7 @@ namespace ValbeVik
                 new Dokumentklassifiseringskod{OrderBy = "Strömförbrukningsberäkning",DisplayMember = "&EFE - Strömförbrukningsberäkning", ValueMember = "&EFE"},
                 new Dokumentklassifiseringskod{OrderBy = "Dispositionsritning",DisplayMember = "&ELU - Dispositionsritning", ValueMember = "&ELU"},
                 new Dokumentklassifiseringskod{OrderBy = "Drift och skötselinstruktioner",DisplayMember = "&EDC - Drift och skötselinstruktioner", ValueMember = "&EDC"},
-                new Dokumentklassifiseringskod{OrderBy = "Gruppförteckning",DisplayMember = "&ELU - Gruppförteckning", ValueMember = "&EAA"},
+                new Dokumentklassifiseringskod{OrderBy = "Gruppförteckning",DisplayMember = "&ELU - Gruppförteckning", ValueMember = "&ELU"},
                 new Dokumentklassifiseringskod{OrderBy = "Funktionsschema",DisplayMember = "&EFF - Funktionsschema", ValueMember = "&EFF"},
                 new Dokumentklassifiseringskod{OrderBy = "Signallista, larmlista",DisplayMember = "&EPB - Signallista, larmlista", ValueMember = "&EPB"},
                 new Dokumentklassifiseringskod{OrderBy = "Kretsschema",DisplayMember = "&EFS - Kretsschema", ValueMember = "&EFS"},
