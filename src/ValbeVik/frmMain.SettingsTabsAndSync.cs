@@ -436,12 +436,12 @@ namespace ValbeVik
         }
 
         /// <summary>
-        /// When the selected tab is 0, the category panels are merged into CurrentProperties and
+        /// When the tab being saved is 0, the category panels are merged into CurrentProperties and
         /// nothing is written to savedata.
         /// </summary>
         private void SaveValues(int index)
         {
-            if (klasstabControl.SelectedIndex == 0)
+            if (index == 0)
             {
 
                 GblVal.CurrentProperties.Append(iutility.DataConverter.CtlsToDataMap(brand1.Controls[0].Controls));
