@@ -671,7 +671,7 @@ namespace ValbeVik
                                 SqlText(dm.GetStrParam("RevDate")) + "')";
                 command = new SQLiteCommand(sql, m_dbConnection);
                 command.ExecuteNonQuery();
-                sql = "select dwg_lkey from tdrawinglist where dwg_sfilename ='" + SqlText(filename) + "'";
+                sql = "select dwg_lkey from tdrawinglist where dwg_sfilename ='" + SqlText(filename) + "' or dwg_sfilename ='" + SqlText(GblVal.UNCPath(filename)) + "' ";
                 command = new SQLiteCommand(sql, m_dbConnection);
                 sda = new SQLiteDataAdapter(command);
                 dt = new DataTable();
@@ -1680,8 +1680,8 @@ namespace ValbeVik
 
         /// <summary>
         /// Lists the drawings whose activelist property is 1. The only property rows read are these
-        /// activelist rows, and they alone feed the tag columns and the pivot below, so other
-        /// properties of these drawings are not filled in here.
+        /// drawings' activelist and dwg_RSearchPath rows, and they alone feed the tag columns and
+        /// the pivot below, so other properties of these drawings are not filled in here.
         /// </summary>
         public static DataTable GetActiveDrawingList()
         {
@@ -1689,8 +1689,9 @@ namespace ValbeVik
             try
             {
                 // Only rows whose value is exactly the text 1 count; updateDrawingDataActiveList
-                // stores the value as it is given.
-                string sql = "select dwp_lkey, dwp_dwg_lkey, dwp_sname, dwp_svalue from tdrawingproperties where dwp_sname = 'activelist' and dwp_svalue='1' order by dwp_lkey";
+                // stores the value as it is given. The stored relative paths come along, so a
+                // drawing that has one does not get another below.
+                string sql = "select dwp_lkey, dwp_dwg_lkey, dwp_sname, dwp_svalue from tdrawingproperties where dwp_dwg_lkey in (select dwp_dwg_lkey from tdrawingproperties where dwp_sname = 'activelist' and dwp_svalue='1') and ((dwp_sname = 'activelist' and dwp_svalue='1') or lower(dwp_sname) = 'dwg_rsearchpath') order by dwp_lkey";
                 SQLiteCommand command = new SQLiteCommand(sql, m_dbConnection);
                 SQLiteDataAdapter sda = new SQLiteDataAdapter(command);
                 sda.Fill(drdt);

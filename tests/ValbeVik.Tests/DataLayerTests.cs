@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Control = System.Windows.Forms.Control;
 using CadHost;
 using iutility;
+using Microsoft.Win32;
 using Xunit;
 
 namespace ValbeVik.Tests
@@ -114,6 +115,22 @@ namespace ValbeVik.Tests
             Assert.Equal("2024-06-01", data.GetStrParam("RevDate"));
             Assert.Equal("102", data.GetStrParam("RUM"));
             Assert.DoesNotContain("REVD", data.Keys);
+        }
+
+        [Fact]
+        public void NewDrawingOnAMappedDriveGetsItsPropertiesFromTab3()
+        {
+            NewProject();
+            using (RegistryKey drive = Registry.CurrentUser.CreateSubKey(@"Network\Q")) drive.SetValue("RemotePath", @"\\srv\ritningar");
+            try
+            {
+                DataAccess.updateDrawingDatafromtab3(Map("INNH1", "Kontor", "RUM", "101"), @"Q:\B-02.dwg");
+                Assert.Equal("101", DataAccess.getDrawingData(DataAccess.getDrawinglkey(@"Q:\B-02.dwg")).GetStrParam("RUM"));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"Network\Q", false);
+            }
         }
 
         [Fact]
