@@ -475,7 +475,8 @@ namespace ValbeVik
                 TextReader reader = null;
 
                 // If deserializing fails on a reload, the list already held in XmlData is kept.
-                // Only a first load falls back to an empty set.
+                // A first load that fails is reported by Load and leaves XmlData null, so no save
+                // overwrites the unread file with an empty set.
                 try
                 {
                     XmlSerializer deserializer = new XmlSerializer(typeof(BLANKETTYPS));
@@ -487,7 +488,7 @@ namespace ValbeVik
                 {
                     if (XmlData == null)
                     {
-                        XmlData = new BLANKETTYPS();
+                        throw;
                     }
                 }
                 finally
@@ -663,9 +664,11 @@ namespace ValbeVik
                 // rewritten, and the message reports that nothing was found.
                 if ((xmlConfig != null) && (xmlConfig.BLANKETTYPList != null))
                 {
+                    // A settings file that could not be read is not overwritten.
                     if (XmlData == null)
                     {
-                        XmlData = new BLANKETTYPS();
+                        MessageBox.Show("Felaktigt fil " + iutility.GblVal.AppPath + "\\" + GblVal.IxdeRoTELE_BlankettList);
+                        return;
                     }
 
                     if (XmlData.BLANKETTYPList == null)

@@ -40,7 +40,10 @@ namespace ValbeVik.Tests
         }
 
         /// <summary>Runs act on the shown form; modal windows it opens are handed to answer, then closed. Returns their texts.</summary>
-        static List<string> Run(frmAddBlanket form, string button, Action<Form> answer = null)
+        static List<string> Run(frmAddBlanket form, string button, Action<Form> answer = null) =>
+            Run(() => ((Button)form.Controls.Find(button, true)[0]).PerformClick(), answer);
+
+        static List<string> Run(Action act, Action<Form> answer = null)
         {
             var texts = new List<string>();
             var done = new HashSet<Form>();
@@ -56,7 +59,7 @@ namespace ValbeVik.Tests
                 }
             };
             timer.Start();
-            try { ((Button)form.Controls.Find(button, true)[0]).PerformClick(); }
+            try { act(); }
             finally { timer.Dispose(); }
             return texts;
         }
@@ -104,6 +107,25 @@ namespace ValbeVik.Tests
                 form.Close();
             }
             Assert.Equal("EGEN1", Read(Path.Combine(dir, GblVal.IxdeRoTELE_BlankettList)).Single().DisplayMember);
+        }
+
+        [Fact]
+        public void AnUnreadableListFileIsReportedAndNotOverwritten()
+        {
+            string dir = NewAppPath();
+            string file = Path.Combine(dir, GblVal.IxdeRoTELE_BlankettList);
+            File.WriteAllText(file, "<BLANKETTYPS><BLANKETTYPList><BLANKETTYP>");
+            File.WriteAllText(Path.Combine(dir, "EGEN1.dwg"), "AC1027");
+            string import = Path.Combine(dir, "import.config");
+            Write(import, Entry("EGEN1"));
+            using (var form = new frmAddBlanket())
+            {
+                Assert.Single(Run(form.Show));
+                form.Controls.Find("txtImportConfig", true)[0].Text = import;
+                Assert.Equal(new[] { "Felaktigt fil " + dir + "\\" + GblVal.IxdeRoTELE_BlankettList }, Run(form, "btnImportBlankett"));
+                form.Close();
+            }
+            Assert.Equal("<BLANKETTYPS><BLANKETTYPList><BLANKETTYP>", File.ReadAllText(file));
         }
 
         [Fact]
