@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -115,6 +116,24 @@ namespace ValbeVik.Tests
             Assert.Equal("2024-06-01", data.GetStrParam("RevDate"));
             Assert.Equal("102", data.GetStrParam("RUM"));
             Assert.DoesNotContain("REVD", data.Keys);
+        }
+
+        [Fact]
+        public void ActiveListCanBeShownAgainWithoutAddingPropertyRows()
+        {
+            string db = NewProject();
+            GblVal.MainFormControls = new Form().Controls;
+            string dwg = Drawing("A-01.dwg");
+            DataAccess.updateDrawingData(new DataMap(), dwg);
+            DataAccess.updateDrawingDataActiveList("1", DataAccess.getDrawinglkey(dwg));
+
+            DataAccess.GetActiveDrawingList();
+            Assert.Equal(1, DataAccess.GetActiveDrawingList().Rows.Count);
+            using (var conn = new SQLiteConnection("Data Source=" + db))
+            {
+                conn.Open();
+                Assert.Equal(1L, new SQLiteCommand("select count(*) from tdrawingproperties where dwp_sname = 'dwg_RSearchPath'", conn).ExecuteScalar());
+            }
         }
 
         [Fact]

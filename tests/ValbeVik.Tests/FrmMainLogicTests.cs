@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.IO;
 using System.Windows.Forms;
 using CadHost;
@@ -43,28 +42,6 @@ namespace ValbeVik.Tests
             Assert.Equal("CC", back.GetStrParam("RIT"));
             Assert.Equal("2022-03-03", back.GetStrParam("RevDate"));
             Assert.False(File.Exists(GblVal.ErrorFilesLog));
-        }
-
-        [Fact]
-        public void ActiveListCanBeShownAgainWithoutAddingPropertyRows()
-        {
-            string db = Path.Combine(dir, "P1.sqlite");
-            DataAccess.createNewDatabase(db);
-            DataAccess.connectToDatabase(db);
-            DataAccess.createTable();
-            GblVal.CurrentProjectPath = db;
-            GblVal.MainFormControls = new Panel().Controls;
-            string dwg = Path.Combine(dir, "A1.dwg");
-            DataAccess.updateDrawingData(new DataMap(), dwg);
-            DataAccess.updateDrawingDataActiveList("1", DataAccess.getDrawinglkey(dwg));
-
-            DataAccess.GetActiveDrawingList();
-            Assert.Equal(1, DataAccess.GetActiveDrawingList().Rows.Count);
-            using (var conn = new SQLiteConnection("Data Source=" + db))
-            {
-                conn.Open();
-                Assert.Equal(1L, new SQLiteCommand("select count(*) from tdrawingproperties where dwp_sname = 'dwg_RSearchPath'", conn).ExecuteScalar());
-            }
         }
 
         [Fact]
